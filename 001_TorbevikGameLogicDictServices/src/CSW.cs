@@ -9,6 +9,11 @@ namespace Torbevik.GameLogic.DictServices
     {
         internal new static uint[] _array = null;
 
+        static CSW()
+        {
+            _array = WordTree.FromWordFile("CSW");
+        }
+
         internal override uint[] Array
         {
             get

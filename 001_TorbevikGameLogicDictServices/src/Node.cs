@@ -11,6 +11,12 @@ namespace Torbevik.GameLogic.DictServices
         uint atIdx;
         uint[] array;
 
+        /// <summary>
+        /// The wildcard codes of LetterSet: Vowel stands for any one letter ('?'), Consonant for
+        /// any number of letters ('*').
+        /// </summary>
+        public enum SpecialLetter { Vowel = LetterSet.SingleWildcard, Consonant = LetterSet.AnyWildcard }
+
         public Boolean DownTreeHere()
         {
             // Moves to the first child; an index of zero means there are no children.

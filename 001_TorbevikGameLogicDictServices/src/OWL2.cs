@@ -9,6 +9,11 @@ namespace Torbevik.GameLogic.DictServices
     {
         internal new static uint[] _array = null;
 
+        static OWL2()
+        {
+            _array = WordTree.FromWordFile("OWL2");
+        }
+
         internal override uint[] Array
         {
             get

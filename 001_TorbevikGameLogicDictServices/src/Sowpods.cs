@@ -9,6 +9,11 @@ namespace Torbevik.GameLogic.DictServices
     {
         internal new static uint[] _array = null;
 
+        static Sowpods()
+        {
+            _array = WordTree.FromWordFile("Sowpods");
+        }
+
         internal override uint[] Array
         {
             get

@@ -9,7 +9,7 @@ namespace Torbevik.GameLogic
 	[System.Serializable]
 	public class RuleSettings : System.ICloneable
 	{
-		DictionaryID dictionaryID = DictionaryID.TWL_05;
+		DictionaryID dictionaryID = DictionaryID.OWL2;
 		public DictionaryID DictionaryID
 		{
 			get { return dictionaryID; }
