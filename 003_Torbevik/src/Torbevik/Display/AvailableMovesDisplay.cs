@@ -11,7 +11,6 @@ using MiscControls;
 using Torbevik.GameLogic;
 using Torbevik.GameLogic.AIPlayers;
 using Torbevik.GameLogic.DictServices;
-using Torbevik.Program;
 using Action = Torbevik.GameLogic.Action;
 
 namespace Torbevik.Display
@@ -214,7 +213,7 @@ namespace Torbevik.Display
         private static int Simulate(Random random, GamePositionWithoutHistory position2, Action simulateAction, int ply,
             out int playerScoreChange, out int opponentScoreChange)
         {
-            var dictionary = MainDisplay.GameSession.CurrentGamePosition.RuleSettings.Dictionary;
+            var dictionary = Program.MainDisplay.GameSession.CurrentGamePosition.RuleSettings.Dictionary;
             int opponentInitialScore = position2.Scores(1 - simulateAction.PlayerNumber);
             int scoreDifferential = (position2.Scores(simulateAction.PlayerNumber) - opponentInitialScore);
             position2.ExecuteAction(simulateAction);
@@ -385,10 +384,10 @@ namespace Torbevik.Display
             if (moveList.SelectedItems.Count == 1)
             {
                 GameMove val = ((AvailableMoveInList)moveList.SelectedItems[0].Tag).gameMove;
-                MainDisplay.CancelMove();
-                MainDisplay.ApplyMoveToBoard(val);
-                MainDisplay.CurrentMoveDisplay.Action = val;
-                MainDisplay.CurrentMoveDisplay.CalculatePlay();
+                Program.MainDisplay.CancelMove();
+                Program.MainDisplay.ApplyMoveToBoard(val);
+                Program.MainDisplay.CurrentMoveDisplay.Action = val;
+                Program.MainDisplay.CurrentMoveDisplay.CalculatePlay();
             }
         }
 
@@ -577,7 +576,7 @@ namespace Torbevik.Display
 
         private void addcurrentPlayToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var move = (GameMove)MainDisplay.CurrentMoveDisplay.Action;
+            var move = (GameMove)Program.MainDisplay.CurrentMoveDisplay.Action;
 
             var boardMove = move as BoardMove;
             // A board move with invalid words is rejected. Moves that are not a BoardMove skip

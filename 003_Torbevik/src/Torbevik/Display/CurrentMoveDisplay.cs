@@ -4,7 +4,6 @@ using System.Drawing;
 using System;
 using Torbevik.GameLogic;
 using System.ComponentModel;
-using Torbevik.UIControls;
 using Torbevik.GameLogic.DictServices;
 using Action = Torbevik.GameLogic.Action;
 

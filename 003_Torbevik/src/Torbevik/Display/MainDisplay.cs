@@ -3,13 +3,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using PersistentObjects;
 using Torbevik.GameLogic;
-using CRC;
 using MiscControls;
 using Torbevik;
 using Torbevik.GameLogic.AIPlayers;
-using Torbevik.GameLogic.Challenges;
 using ObjectEditors;
-using Torbevik.GameLogic.Dictionaries;
 using Torbevik.Display.Special;
 using Action = Torbevik.GameLogic.Action;
 

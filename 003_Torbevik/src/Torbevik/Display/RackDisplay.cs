@@ -3,7 +3,6 @@ using System.Text;
 using System;
 using System.Windows.Forms;
 using Torbevik.GameLogic;
-using Torbevik.UIControls;
 using System.ComponentModel;
 
 namespace Torbevik.Display
