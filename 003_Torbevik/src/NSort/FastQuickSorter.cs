@@ -6,10 +6,10 @@ namespace NSort
 	/// Hybrid sort: quicksort leaves small ranges unsorted and one final insertion sort finishes
 	/// the whole list.
 	/// </summary>
-	public class FastQuickSorter : SwapSorter
+	public class QuickSorter : SwapSorter
 	{
-        public FastQuickSorter() { }
-        public FastQuickSorter(IComparer comparer, ISwap swapper) : base(comparer, swapper) { }
+        public QuickSorter() { }
+        public QuickSorter(IComparer comparer, ISwap swapper) : base(comparer, swapper) { }
 		public override void Sort(IList list)
 		{
 			// An empty list gives r = -1, so neither pass does anything.

@@ -39,6 +39,7 @@ namespace Torbevik.Display
             this.newGameToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.duplicateChallengeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.gameToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.recreateGameToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.loadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -65,6 +66,7 @@ namespace Torbevik.Display
             this.moveListDisplay1 = new Torbevik.Display.HistoryDisplay();
             this.bagPage = new System.Windows.Forms.TabPage();
             this.bagDisplay1 = new Torbevik.Display.BagDisplay();
+            this.randomDraw = new System.Windows.Forms.Button();
             this.unseenTilesPage = new System.Windows.Forms.TabPage();
             this.unseenTilesDisplay1 = new Torbevik.Display.UnseenTilesDisplay();
             this.validMovesPage = new System.Windows.Forms.TabPage();
@@ -181,7 +183,8 @@ namespace Torbevik.Display
             // 
             this.newGameToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.duplicateChallengeToolStripMenuItem,
-            this.gameToolStripMenuItem});
+            this.gameToolStripMenuItem,
+            this.recreateGameToolStripMenuItem});
             this.newGameToolStripMenuItem.Name = "newGameToolStripMenuItem";
             this.newGameToolStripMenuItem.Size = new System.Drawing.Size(179, 22);
             this.newGameToolStripMenuItem.Text = "&New Game";
@@ -201,6 +204,8 @@ namespace Torbevik.Display
             this.gameToolStripMenuItem.Size = new System.Drawing.Size(214, 22);
             this.gameToolStripMenuItem.Text = "&Game vs Computer";
             this.gameToolStripMenuItem.Click += new System.EventHandler(this.gameToolStripMenuItem_Click);
+            this.recreateGameToolStripMenuItem.Text = "&Recreate Game";
+            this.recreateGameToolStripMenuItem.Click += new System.EventHandler(this.recreateGameToolStripMenuItem_Click);
             // 
             // toolStripSeparator2
             // 
@@ -422,6 +427,7 @@ namespace Torbevik.Display
             // bagPage
             // 
             this.bagPage.Controls.Add(this.bagDisplay1);
+            this.bagPage.Controls.Add(this.randomDraw);
             this.bagPage.Font = new System.Drawing.Font("Arial", 13.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.bagPage.Location = new System.Drawing.Point(4, 25);
             this.bagPage.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
@@ -444,6 +450,9 @@ namespace Torbevik.Display
             this.bagDisplay1.TabFocusedTextColour = System.Drawing.Color.White;
             this.bagDisplay1.TabIndex = 11;
             this.bagDisplay1.TabUnfocusedTextColour = System.Drawing.Color.White;
+            this.randomDraw.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.randomDraw.Text = "Random draw";
+            this.randomDraw.Click += new System.EventHandler(this.randomDraw_Click);
             // 
             // unseenTilesPage
             // 
@@ -683,6 +692,8 @@ namespace Torbevik.Display
         private System.Windows.Forms.ToolStripMenuItem newGameToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem duplicateChallengeToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem gameToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem recreateGameToolStripMenuItem;
+        private System.Windows.Forms.Button randomDraw;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem developmentToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem gifGrabberToolStripMenuItem;

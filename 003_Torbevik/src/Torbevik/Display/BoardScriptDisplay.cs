@@ -1,0 +1,28 @@
+using System;
+using System.Windows.Forms;
+
+namespace Torbevik.Display
+{
+    /// <summary>
+    /// Development > Board Script: shows the board's script as read-only text that can be copied.
+    /// </summary>
+    public class BoardScriptDisplay : Form
+    {
+        public BoardScriptDisplay(string script)
+        {
+            Text = "Board script";
+            ClientSize = new System.Drawing.Size(420, 420);
+            StartPosition = FormStartPosition.CenterParent;
+
+            TextBox textBox = new TextBox();
+            textBox.Multiline = true;
+            textBox.ReadOnly = true;
+            textBox.ScrollBars = ScrollBars.Both;
+            textBox.WordWrap = false;
+            textBox.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 10);
+            textBox.Dock = DockStyle.Fill;
+            textBox.Text = script;
+            Controls.Add(textBox);
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using PersistentObjects;
+
+namespace Torbevik.Display
+{
+    /// <summary>
+    /// Lists every result kept in Results.Filename. A result passed in is first added to that file,
+    /// so null only shows the history.
+    /// </summary>
+    public class ResultsWindow : Form
+    {
+        private ListView resultsList = new ListView();
+
+        public ResultsWindow(Result result)
+        {
+            Results results = new Results();
+            // A missing file is expected before the first finished game and stays silent.
+            try
+            {
+                results = (Results)Persistent.Load(Results.Filename());
+            }
+            catch (Exception exc)
+            {
+                if (!(exc is System.IO.FileNotFoundException))
+                    MessageBox.Show(exc.Message, "Could not read past results");
+            }
+            if (result != null)
+            {
+                results.ResultsList.Add(result);
+                results.Save(Results.Filename());
+            }
+
+            Text = "Results";
+            ClientSize = new System.Drawing.Size(560, 300);
+            StartPosition = FormStartPosition.CenterParent;
+            resultsList.Dock = DockStyle.Fill;
+            resultsList.View = View.Details;
+            resultsList.FullRowSelect = true;
+            resultsList.Columns.Add("When", 130);
+            resultsList.Columns.Add("Game", 330);
+            resultsList.Columns.Add("Score", 80);
+            foreach (Result past in results.ResultsList)
+            {
+                ListViewItem item = new ListViewItem(past.GameSession.TimeAndDateStarted.ToString("g"));
+                item.SubItems.Add(past.GameSession.Summary());
+                item.SubItems.Add(past.ScoreString);
+                resultsList.Items.Add(item);
+            }
+            Controls.Add(resultsList);
+        }
+    }
+}
