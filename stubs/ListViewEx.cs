@@ -83,7 +83,10 @@ namespace Zaldeno.WinControls
                     if (index > Items.Count)
                         index = Items.Count;
                     foreach (ListViewItem item in moving)
+                    {
                         Items.Insert(index++, item);
+                        item.Selected = true;
+                    }
                     EndUpdate();
                 }
                 itemDragging = false;

@@ -146,7 +146,7 @@ namespace MiscControls
             to.Controls.AddRange(controls);
         }
 
-        protected virtual void OnTabStatusChanged(TabPage page, PageState newPageState)
+        private void OnTabStatusChanged(TabPage page, PageState newPageState)
         {
             if (TabStatusChanged != null)
                 TabStatusChanged(this, new TabChangedEventArgs(page, newPageState));

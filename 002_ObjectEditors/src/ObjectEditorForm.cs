@@ -48,12 +48,13 @@ namespace ObjectEditors
         }
 
         /// <summary>
-        /// Text and number boxes write their value when they lose focus, which a press of Enter
-        /// does not cause, so the focus is moved off them first.
+        /// Text and number boxes write their value when they lose focus, which closing (by Enter,
+        /// Escape or the window) does not cause, so the focus is moved off them first.
         /// </summary>
-        void okButton_Click(object sender, EventArgs e)
+        protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            okButton.Focus();
+            cancelButton.Focus();
+            base.OnFormClosing(e);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
@@ -76,7 +77,6 @@ namespace ObjectEditors
             objectEditor.Dock = DockStyle.Fill;
             okButton.Text = "OK";
             okButton.DialogResult = DialogResult.OK;
-            okButton.Click += new EventHandler(okButton_Click);
             cancelButton.Text = "Cancel";
             cancelButton.DialogResult = DialogResult.Cancel;
             buttonPanel.Dock = DockStyle.Bottom;

@@ -29,7 +29,7 @@ namespace Torbevik.Display
         {
             blankSquare = new GridDisplaySquare();
             blankSquare.label = "";
-            blankSquare.tileInGrid.tileCode = Tile.Empty;
+            blankSquare.tileInGrid.tileCode = Tile.None;
             blankSquare.tileInGrid.playedTileCode = PlayedTileCode.None;
             blankSquare.rule = GridSquareRule.None;
             // Greyed state is captured once here and is not refreshed when Enabled or ReadOnly

@@ -231,8 +231,10 @@ namespace Torbevik.Display
 				if (distance > 6)
 				{
 					Control control = FindForm();
-					Point point = new Point(e.X + dragOffsetX, e.Y + dragOffsetY);
-					point += toMainOffset;
+					// Read from the pointer's screen position: Mono misreports the release point of
+					// a drag that leaves a control nested in a tab page.
+					Point point = control.PointToClient(Control.MousePosition);
+					point.Offset(dragOffsetX, dragOffsetY);
 					// Descends from the form through nested child controls, re-basing the point
 					// into each child. The first GridDisplay that accepts the drop finishes it;
 					// reaching a control with no child at the point cancels.

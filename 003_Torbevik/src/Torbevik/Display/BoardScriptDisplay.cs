@@ -12,7 +12,7 @@ namespace Torbevik.Display
         {
             Text = "Board script";
             ClientSize = new System.Drawing.Size(420, 420);
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
 
             TextBox textBox = new TextBox();
             textBox.Multiline = true;
@@ -23,6 +23,13 @@ namespace Torbevik.Display
             textBox.Dock = DockStyle.Fill;
             textBox.Text = script;
             Controls.Add(textBox);
+
+            Button close = new Button();
+            close.Text = "Close";
+            close.DialogResult = DialogResult.Cancel;
+            close.Dock = DockStyle.Bottom;
+            Controls.Add(close);
+            CancelButton = close;
         }
     }
 }

@@ -26,6 +26,10 @@ namespace Torbevik.Display
             buttons[1].Click += delegate { Raise(PreviousPressed); };
             buttons[2].Click += delegate { Raise(NextPressed); };
             buttons[3].Click += delegate { Raise(MoveToEndPressed); };
+            foreach (Button button in buttons)
+            {
+                button.BackColor = System.Drawing.SystemColors.Control;
+            }
             Controls.AddRange(buttons);
             Resize += new EventHandler(GameBrowseControlSet_Resize);
         }

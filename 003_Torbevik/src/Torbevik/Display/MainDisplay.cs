@@ -149,6 +149,8 @@ namespace Torbevik.Display
                 exchangeDisplay1.Visible = true;
                 Text = "TORBEVIK : Recreate mode";
                 tabControl.Visible = true;
+                if (tabControl.GetPageState(bagPage) == PageState.Invisible)
+                    tabControl.Add(bagPage);
                 HowToPlayControl.Visible = false;
                 BackColor = Torbevik.Program.Settings.RecreateGameBackground;
             }

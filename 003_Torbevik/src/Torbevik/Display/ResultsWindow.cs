@@ -10,8 +10,6 @@ namespace Torbevik.Display
     /// </summary>
     public class ResultsWindow : Form
     {
-        private ListView resultsList = new ListView();
-
         public ResultsWindow(Result result)
         {
             Results results = new Results();
@@ -33,7 +31,8 @@ namespace Torbevik.Display
 
             Text = "Results";
             ClientSize = new System.Drawing.Size(560, 300);
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
+            ListView resultsList = new ListView();
             resultsList.Dock = DockStyle.Fill;
             resultsList.View = View.Details;
             resultsList.FullRowSelect = true;
@@ -48,6 +47,13 @@ namespace Torbevik.Display
                 resultsList.Items.Add(item);
             }
             Controls.Add(resultsList);
+
+            Button close = new Button();
+            close.Text = "Close";
+            close.DialogResult = DialogResult.Cancel;
+            close.Dock = DockStyle.Bottom;
+            Controls.Add(close);
+            CancelButton = close;
         }
     }
 }

@@ -4,7 +4,7 @@ using Torbevik.GameLogic;
 namespace Torbevik.Display
 {
     /// <summary>
-    /// The tiles the user has not seen in the shown position: the bag and the opponent's rack.
+    /// The tiles the user has not seen in the shown position: the bag and the computer player's rack.
     /// Only shows them; nothing is dragged from or onto it.
     /// </summary>
     public class UnseenTilesDisplay : TileSetDisplay
@@ -19,10 +19,13 @@ namespace Torbevik.Display
                 }
                 GamePositionWithoutHistory position = Program.MainDisplay.DisplayGamePosition;
                 TileSet unseen = (TileSet)position.Bag.Clone();
-                int user = Program.MainDisplay.UserPlayer();
-                if (position.NumberPlayers == 2 && user != -1)
+                TwoPlayerGame game = Program.MainDisplay.GameSession as TwoPlayerGame;
+                for (int i = 0; game != null && i < position.NumberPlayers; i++)
                 {
-                    unseen.Add(position.Rack(1 - user).TileSet);
+                    if (game.GetAIPlayer(i) != null)
+                    {
+                        unseen.Add(position.Rack(i).TileSet);
+                    }
                 }
                 return unseen;
             }

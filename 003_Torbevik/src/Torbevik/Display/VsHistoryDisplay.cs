@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Torbevik.GameLogic;
 using Action = Torbevik.GameLogic.Action;
@@ -28,7 +27,6 @@ namespace Torbevik.Display
             FullRowSelect = true;
             MultiSelect = false;
             HideSelection = false;
-            ForeColor = Color.White;
             Columns.Add("", 160);
             Columns.Add("", 160);
             SelectedIndexChanged += new EventHandler(VsHistoryDisplay_SelectedIndexChanged);

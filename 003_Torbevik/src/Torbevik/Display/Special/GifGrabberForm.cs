@@ -17,7 +17,7 @@ namespace Torbevik.Display.Special
         {
             Text = "Gif Grabber";
             ClientSize = new System.Drawing.Size(360, 320);
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
 
             // The pictures are exactly the control's size.
             grabber.SetBounds(10, 10, 40, 40);
@@ -29,6 +29,13 @@ namespace Torbevik.Display.Special
             write.SetBounds(60, 10, 100, 25);
             write.Click += new EventHandler(write_Click);
             Controls.Add(write);
+
+            Button close = new Button();
+            close.Text = "Close";
+            close.DialogResult = DialogResult.Cancel;
+            close.SetBounds(170, 10, 100, 25);
+            Controls.Add(close);
+            CancelButton = close;
 
             written.SetBounds(10, 60, 340, 250);
             written.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
