@@ -1,0 +1,241 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Torbevik.Display;
+using Torbevik.GameLogic;
+using Xunit;
+
+namespace Torbevik.Tests
+{
+    /// <summary>
+    /// Each game mode played through the main window as a user plays it: squares clicked, letters
+    /// typed, buttons pressed and tiles dragged, by raising the controls' own events. Needs a
+    /// display (run under Xvfb).
+    /// </summary>
+    public class PlayTests
+    {
+        [Fact]
+        public void DuplicatePlayIsListedAndNextTurnScoresTheBest()
+        {
+            MainDisplay main = StartProgram();
+            main.NewGame(typeof(DuplicateGame));
+            BoardMove best = BestTypeablePlay(main.ActualGamePosition);
+
+            Type(main, best);
+            Press(main.BoardDisplay, '\r');
+            ListBox list = Find<ListBox>(main, "listBox1");
+            Assert.Equal(best.ToString(), ((BoardMoveInList)list.Items[0]).boardMove.ToString());
+
+            DuplicateDisplay duplicate = main.DuplicateDisplay;
+            WaitFor(() => !((System.ComponentModel.BackgroundWorker)Field(duplicate, "moveFinderBackgroundWorker")).IsBusy);
+            Click(Find<Button>(main, "reveal"));
+            Click(Find<Button>(main, "next"));
+
+            // The board takes the best play found by the computer; the user scores the listed one.
+            int topScore = main.ActualGamePosition.Scores(0);
+            Assert.True(topScore >= best.Score);
+            Assert.Equal(best.Score, ((DuplicateGame)main.GameSession).PlayerScore);
+            Assert.Equal("Score: " + best.Score + " out of a possible " + topScore, Find<Label>(main, "playerScoreLabel").Text);
+            main.Close();
+        }
+
+        [Fact]
+        public void ComputerAnswersThePlayOfTheUser()
+        {
+            MainDisplay main = StartProgram();
+            // The "Select settings" dialog is answered as a user would: the computer player picked,
+            // then OK.
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+            answer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Select settings");
+                if (dialog != null)
+                {
+                    answer.Stop();
+                    ComboBox players = Find<ComboBox>(dialog, null);
+                    players.SelectedIndex = players.Items.Cast<object>().ToList().FindIndex(p => p.ToString() != "None");
+                    dialog.DialogResult = DialogResult.OK;
+                }
+            };
+            answer.Start();
+            main.NewGame(typeof(TwoPlayerGame));
+            TwoPlayerGame game = (TwoPlayerGame)main.GameSession;
+            Assert.NotNull(game.GetAIPlayer(1));
+            WaitFor(() => main.ActualGamePosition.PlayerTurn == 0);
+            BoardMove play = BestTypeablePlay(main.ActualGamePosition);
+
+            Type(main, play);
+            Press(main.BoardDisplay, '\r');
+            WaitFor(() => main.ActualGamePosition.PlayerTurn == 0);
+
+            Assert.Equal(play.Score, main.ActualGamePosition.Scores(0));
+            Assert.Equal(1, main.ActualGamePosition.History.Last(a => a is GameMove).PlayerNumber);
+            main.Close();
+        }
+
+        [Fact]
+        public void RecreateModeTakesTypedTilesFromTheBag()
+        {
+            MainDisplay main = StartProgram();
+            main.NewGame(typeof(RecreateGameSession));
+            foreach (char letter in "CATS")
+            {
+                Press(main.UserPlayerRackDisplay, letter);
+            }
+            Assert.Equal(96, main.DisplayGamePosition.Bag.Total);
+
+            ClickSquare(main.BoardDisplay, 8, 8);
+            foreach (char letter in "CAT")
+            {
+                Press(main.BoardDisplay, letter);
+            }
+            Assert.Equal("H8 CAT (10)", main.CurrentMoveDisplay.Action.ToString());
+            main.Close();
+        }
+
+        [Fact]
+        public void TileDroppedOnTheBoardMarginStaysOnTheRack()
+        {
+            MainDisplay main = StartProgram();
+            main.NewGame(typeof(DuplicateGame));
+            RackDisplay rack = main.UserPlayerRackDisplay;
+            string before = rack.Rack.ToString();
+
+            Drag(rack, rack.TileRectangle(0, 0), main.BoardDisplay, main.BoardDisplay.TileRectangle(0, 5));
+            Assert.Equal(before, rack.Rack.ToString());
+
+            // The same drag onto an empty square is taken.
+            Drag(rack, rack.TileRectangle(0, 0), main.BoardDisplay, main.BoardDisplay.TileRectangle(8, 8));
+            Assert.Equal(before.Substring(1), rack.Rack.ToString());
+            Assert.Equal(Tiles.AsciiToTile(before[0]), main.DisplayGamePosition.Board.GetTile(7, 7));
+            main.Close();
+        }
+
+        /// <summary>
+        /// As the program starts it: settings first, then the main window; no saved game and no
+        /// start prompt.
+        /// </summary>
+        private static MainDisplay StartProgram()
+        {
+            File.Delete(GameSession.Filename());
+            // As Application.Run does, so background workers report back on the window's thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Program.Settings = new ProgramSettings();
+            Program.Settings.ShowGamePromptAtStart = false;
+            MainDisplay main = new MainDisplay();
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        /// <summary>
+        /// The best horizontal play that uses no blank, so typing its letters lays exactly it.
+        /// </summary>
+        private static BoardMove BestTypeablePlay(GamePositionWithoutHistory position)
+        {
+            return position.GetValidMoves().OfType<BoardMove>()
+                .Where(m => m.Horizontal && m.WordToPlay == m.WordToPlay.ToUpper())
+                .OrderByDescending(m => m.Score).First();
+        }
+
+        /// <summary>
+        /// Clicks the play's first empty square, which points the indicator right, and types the
+        /// letters for the empty squares; the indicator passes over the others.
+        /// </summary>
+        private static void Type(MainDisplay main, BoardMove play)
+        {
+            bool clicked = false;
+            for (int i = 0; i < play.WordToPlay.Length; i++)
+            {
+                if (main.ActualGamePosition.Board.GetTile(play.XPos + i, play.YPos) == Tile.NoTile)
+                {
+                    if (!clicked)
+                    {
+                        ClickSquare(main.BoardDisplay, play.XPos + i + 1, play.YPos + 1);
+                        clicked = true;
+                    }
+                    Press(main.BoardDisplay, play.WordToPlay[i]);
+                }
+            }
+        }
+
+        private static void ClickSquare(GridDisplay grid, int x, int y)
+        {
+            Rectangle square = grid.TileRectangle(x, y);
+            Point centre = new Point(square.X + square.Width / 2, square.Y + square.Height / 2);
+            Raise(grid, "OnMouseDown", centre);
+            Raise(grid, "OnMouseUp", centre);
+        }
+
+        /// <summary>
+        /// The drop point is read from the pointer, so the pointer is moved there before release.
+        /// </summary>
+        private static void Drag(GridDisplay from, Rectangle fromSquare, GridDisplay to, Rectangle toSquare)
+        {
+            Point start = new Point(fromSquare.X + fromSquare.Width / 2, fromSquare.Y + fromSquare.Height / 2);
+            Point end = to.PointToScreen(new Point(toSquare.X + toSquare.Width / 2, toSquare.Y + toSquare.Height / 2));
+            Raise(from, "OnMouseDown", start);
+            Cursor.Position = end;
+            Application.DoEvents();
+            Raise(from, "OnMouseUp", from.PointToClient(end));
+            Application.DoEvents();
+        }
+
+        private static void Raise(Control control, string method, Point point)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0) });
+            Application.DoEvents();
+        }
+
+        private static void Press(Control control, char key)
+        {
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { new KeyPressEventArgs(key) });
+            Application.DoEvents();
+        }
+
+        private static void Click(Button button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(button, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = (child as T != null && (name == null || child.Name == name)) ? (T)child : Find<T>(child, name);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>
+        /// Lets the window run, background workers included, until the condition holds.
+        /// </summary>
+        private static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+    }
+}

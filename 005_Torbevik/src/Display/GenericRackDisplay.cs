@@ -111,9 +111,9 @@ namespace Torbevik.Display
             if (Rack != null)
             {
                 Tile tile = Rack.GetTile(x);
-                // Only tiles ordered at or below Z can be dragged; the slot is emptied at once and
-                // restored by GridDropCancel if the drag is abandoned.
-                if (tile <= Tile.Z)
+                // Only tiles, the letters and the blank, can be dragged; the slot is emptied at once
+                // and restored by GridDropCancel if the drag is abandoned.
+                if (tile <= Tile.Blank)
                 {
                     SetTile(Tile.NotUsed, x);
                     return true;

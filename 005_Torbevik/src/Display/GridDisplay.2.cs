@@ -132,6 +132,13 @@ namespace Torbevik.Display
 
 		private void GridDisplay_MouseDown(object sender, MouseEventArgs e)
 		{
+			// Mono leaves a control that had the focus when a dialog opened unable to take it
+			// back by a click; focusing its parent first lets it.
+			if (!Focused)
+			{
+				Parent.Focus();
+				Focus();
+			}
 			if (ReadOnly)
 				return;
 			if ((e.Button & MouseButtons.Left) != 0)
@@ -237,10 +244,11 @@ namespace Torbevik.Display
 					point.Offset(dragOffsetX, dragOffsetY);
 					// Descends from the form through nested child controls, re-basing the point
 					// into each child. The first GridDisplay that accepts the drop finishes it;
-					// reaching a control with no child at the point cancels.
+					// reaching a control with no child at the point cancels. Hidden controls, such
+					// as the tab pages not shown, are passed over.
 					for (;;)
 					{
-						Control newControl = control.GetChildAtPoint(point);
+						Control newControl = control.GetChildAtPoint(point, GetChildAtPointSkip.Invisible);
 						if (newControl == null)
 						{
 							// cancel drag

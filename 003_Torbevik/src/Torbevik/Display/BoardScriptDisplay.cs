@@ -19,7 +19,7 @@ namespace Torbevik.Display
             textBox.ReadOnly = true;
             textBox.ScrollBars = ScrollBars.Both;
             textBox.WordWrap = false;
-            textBox.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 10);
+            textBox.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 12);
             textBox.Dock = DockStyle.Fill;
             textBox.Text = script;
             Controls.Add(textBox);
@@ -30,6 +30,8 @@ namespace Torbevik.Display
             close.Dock = DockStyle.Bottom;
             Controls.Add(close);
             CancelButton = close;
+            // Focus on the text would select it all.
+            ActiveControl = close;
         }
     }
 }

@@ -8,9 +8,12 @@ namespace Torbevik.Display
     public class HowToPlayControl : GameControl
     {
         private Label advice;
+        private AdviceEvent lastEvent;
 
         public HowToPlayControl()
         {
+            // The right end is left to the bag summary, which the main window places over it.
+            Padding = new Padding(4, 0, 110, 0);
             advice = new Label();
             advice.Dock = DockStyle.Fill;
             advice.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -20,6 +23,12 @@ namespace Torbevik.Display
 
         public void SetEvent(AdviceEvent adviceEvent)
         {
+            // Show Best submits any play left on the board, and its own advice stands.
+            if (adviceEvent == AdviceEvent.SubmitPressed && lastEvent == AdviceEvent.ShowBestPressed)
+            {
+                return;
+            }
+            lastEvent = adviceEvent;
             switch (adviceEvent)
             {
                 case AdviceEvent.NewDuplicateGameStarted:

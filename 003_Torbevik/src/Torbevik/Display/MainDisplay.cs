@@ -287,9 +287,15 @@ namespace Torbevik.Display
         /// </summary>
         private void SettingsChanged(object sender, EventArgs e)
         {
+            // Mono disables this window, racks included, while the dialog is open, and UserPlayer
+            // tells the user's seat by the enabled rack, so the window is enabled for the update.
+            bool enabled = Enabled;
+            Enabled = true;
             InitialiseDisplayForGame();
-            UpdateFromGamePosition(GameSession.CurrentGamePosition);
+            if (GameSession.CurrentGamePosition != null)
+                UpdateFromGamePosition(GameSession.CurrentGamePosition);
             Refresh();
+            Enabled = enabled;
             Torbevik.Program.Settings.Save(ProgramSettings.Filename());
         }
 
@@ -356,7 +362,7 @@ namespace Torbevik.Display
                     // If loading or the cast fails, the current session is kept because nothing
                     // has been assigned yet.
                     gameSession = (GameSession)Persistent.Load(opendia.FileName);
-                    InitialiseDisplayForGame();
+                    InitialiseDisplayForNewGame();
                 }
                 catch (Exception exax)
                 {
@@ -777,6 +783,14 @@ namespace Torbevik.Display
             {
                 // Defaults replace the settings object, which is saved at once.
                 Torbevik.Program.Settings = new ProgramSettings();
+                // The grids and the development menu follow the new object, as at start.
+                foreach (Control control in Controls)
+                {
+                    var display = control as GridDisplay;
+                    if (display != null)
+                        display.VisualSettings = Torbevik.Program.Settings.GridVisualSettings;
+                }
+                menuStrip1.Items.Remove(developmentToolStripMenuItem);
                 InitialiseDisplayForGame();
                 Refresh();
                 Torbevik.Program.Settings.Save(ProgramSettings.Filename());

@@ -63,6 +63,7 @@ namespace Torbevik.Display
                 Program.MainDisplay.CurrentMoveDisplay.RemoveFromDraw(tile);
             }
             Invalidate();
+            Program.MainDisplay.bagSummary.Invalidate();
         }
 
         /// <summary>
@@ -77,6 +78,7 @@ namespace Torbevik.Display
             TileSet.Remove(tile);
             Program.MainDisplay.CurrentMoveDisplay.AddToDraw(tile);
             Invalidate();
+            Program.MainDisplay.bagSummary.Invalidate();
             return true;
         }
 

@@ -86,10 +86,11 @@ namespace Torbevik.Display
             ShowSelection();
         }
 
-        private void ShowSelection()
+        /// <summary>
+        /// The row of the last listed move at or before SelectedMove, or null.
+        /// </summary>
+        private ListViewItem ShownItem()
         {
-            showingSelection = true;
-            SelectedItems.Clear();
             ListViewItem shown = null;
             foreach (ListViewItem item in Items)
             {
@@ -98,6 +99,14 @@ namespace Torbevik.Display
                     shown = item;
                 }
             }
+            return shown;
+        }
+
+        private void ShowSelection()
+        {
+            showingSelection = true;
+            SelectedItems.Clear();
+            ListViewItem shown = ShownItem();
             if (shown != null)
             {
                 shown.Selected = true;
@@ -106,9 +115,13 @@ namespace Torbevik.Display
             showingSelection = false;
         }
 
+        /// <summary>
+        /// Only a row other than the highlighted one selects a move: Mono selects the highlighted
+        /// row again when the list is first shown.
+        /// </summary>
         private void VsHistoryDisplay_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (showingSelection || SelectedItems.Count != 1)
+            if (showingSelection || SelectedItems.Count != 1 || SelectedItems[0] == ShownItem())
             {
                 return;
             }

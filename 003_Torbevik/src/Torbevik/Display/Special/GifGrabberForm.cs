@@ -5,7 +5,7 @@ using Torbevik.GameLogic;
 namespace Torbevik.Display.Special
 {
     /// <summary>
-    /// Development > Gif Grabber: draws every tile and every premium board square in a
+    /// Development > Gif Grabber: draws every tile and every kind of board square in a
     /// GifGrabberControl and writes each picture to the working directory, listing the files.
     /// </summary>
     public class GifGrabberForm : Form
