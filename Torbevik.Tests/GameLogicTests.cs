@@ -35,6 +35,27 @@ namespace Torbevik.Tests
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
+        public void DuplicateGameEndsOncePlayedOut(bool usRules)
+        {
+            Random random = new Random(3);
+            RuleSettings rules = new RuleSettings();
+            rules.USRules = usRules;
+            DuplicateGame game = new DuplicateGame(rules, random);
+            GamePosition position = game.CurrentGamePosition;
+            for (int turn = 0; turn < 100 && !position.GameOver; turn++)
+            {
+                List<GameMove> moves = position.GetValidMoves().ToList();
+                BoardMove best = new MaximumScorePlayer().SelectMove(position, moves) as BoardMove;
+                game.NextMove(best, best, random);
+            }
+            Assert.True(position.GameOver);
+            Assert.True(position.Bag.Empty || position.GameEndingTurns >= 6);
+            Assert.Equal("Score: " + position.Scores(0) + " out of a possible " + position.Scores(0), game.Summary());
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
         public void ComputerPlaysATwoPlayerGameToTheEndOfTheRacks(bool usRules)
         {
             Random random = new Random(2);

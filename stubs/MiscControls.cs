@@ -85,7 +85,18 @@ namespace MiscControls
                 window.Close();
             }
             else
+            {
+                int selected = SelectedIndex;
+                bool wasSelected = SelectedTab == page;
                 TabPages.Remove(page);
+                // Mono leaves the page that takes the place of a removed selected one hidden, so
+                // the selection is made again.
+                if (wasSelected && TabCount > 0)
+                {
+                    SelectedIndex = -1;
+                    SelectedIndex = Math.Min(selected, TabCount - 1);
+                }
+            }
             OnTabStatusChanged(page, PageState.Invisible);
         }
 

@@ -53,6 +53,7 @@ namespace Torbevik.GameLogic
 					CurrentGamePosition.ExecuteAction(drawAction);
 				}
 
+				EndWhenPlayedOut();
 				return;
 			}
 
@@ -64,12 +65,30 @@ namespace Torbevik.GameLogic
 			{
 				CurrentGamePosition.ExecuteAction(bestActualMove);
 			}
+			EndWhenPlayedOut();
 			// No refill once the best move has ended the game.
 			if (!CurrentGamePosition.GameOver)
 			{
 				Torbevik.GameLogic.Draw action = CurrentGamePosition.RandomDraw(0, random);
 				CurrentGamePosition.ExecuteAction(action);
 			}
+		}
+
+		/// <summary>
+		/// Ends the game once the bag and rack are played out, or after six scoreless turns. There
+		/// is no opponent, so the rack adjustments are worth nothing; the rules without US rules
+		/// want one for each of two players.
+		/// </summary>
+		private void EndWhenPlayedOut()
+		{
+			GamePosition position = CurrentGamePosition;
+			if (position.GameEndingTurns < 6 && !(position.Bag.Empty && position.Rack(0).TileSet.Total == 0))
+				return;
+			ScoreFromRack end = new ScoreFromRack();
+			end.PlayerNumber = 0;
+			end.Tiles = position.Rack(0).TileSet.ToString();
+			while (!position.GameOver)
+				position.ExecuteAction(end);
 		}
 
 		public new object Clone()
