@@ -1,5 +1,5 @@
 // Stand-in for the outside NSort sorting library: the swap interface and the sorter base class
-// that the copied NSort files (DefaultSwap, FastQuickSorter) build on.
+// that the copied NSort files beside it (DefaultSwap, FastQuickSorter) build on.
 using System.Collections;
 
 namespace NSort
@@ -25,7 +25,7 @@ namespace NSort
 		/// <summary>
 		/// Compares with the elements' own IComparable and swaps them in place.
 		/// </summary>
-		public SwapSorter() : this(System.Collections.Comparer.Default, new ListSwap())
+		public SwapSorter() : this(System.Collections.Comparer.Default, new DefaultSwap())
 		{
 		}
 
@@ -46,25 +46,5 @@ namespace NSort
 		}
 
 		public abstract void Sort(IList list);
-
-		private class ListSwap : ISwap
-		{
-			public void Swap(IList array, int left, int right)
-			{
-				object tmp = array[left];
-				array[left] = array[right];
-				array[right] = tmp;
-			}
-
-			public void Set(IList array, int left, int right)
-			{
-				array[left] = array[right];
-			}
-
-			public void Set(IList array, int left, object obj)
-			{
-				array[left] = obj;
-			}
-		}
 	}
 }
