@@ -82,18 +82,28 @@ namespace Torbevik.Tests
         {
             MainDisplay main = StartProgram();
             main.NewGame(typeof(RecreateGameSession));
-            foreach (char letter in "CATS")
+            foreach (char letter in "CAT")
             {
                 Press(main.UserPlayerRackDisplay, letter);
             }
-            Assert.Equal(96, main.DisplayGamePosition.Bag.Total);
+            Assert.Equal(97, main.DisplayGamePosition.Bag.Total);
 
+            // Every drawn tile goes onto the board, and the play is still no pass.
             ClickSquare(main.BoardDisplay, 8, 8);
             foreach (char letter in "CAT")
             {
                 Press(main.BoardDisplay, letter);
             }
             Assert.Equal("H8 CAT (10)", main.CurrentMoveDisplay.Action.ToString());
+
+            // The draw reaches the position before the play; then the other player, who drew
+            // nothing, passes at once.
+            Click(Find<Button>(main, "submitButton"));
+            Assert.Equal(10, main.ActualGamePosition.Scores(0));
+            Assert.Equal(Tile.C, main.ActualGamePosition.Board.GetTile(7, 7));
+            Assert.Equal(97, main.ActualGamePosition.Bag.Total);
+            Click(Find<Button>(main, "submitButton"));
+            Assert.Equal(0, main.ActualGamePosition.PlayerTurn);
             main.Close();
         }
 

@@ -53,9 +53,13 @@ namespace Torbevik.Display
         public void CalculatePlay()
         {
             Invalidate();
-            // If the user's rack still holds exactly the tiles of the actual position, nothing was
-            // placed or exchanged, so the move is a pass.
-            if (Program.MainDisplay.UserPlayerRackDisplay.Rack.TileSet.Matches(Program.MainDisplay.ActualGamePosition.Rack(Program.MainDisplay.UserPlayer()).TileSet))
+            // If the user's rack still holds exactly the tiles of the actual position, with any
+            // tiles drawn from the bag, nothing was placed or exchanged, so the move is a pass.
+            TileSet rackTiles = Program.MainDisplay.ActualGamePosition.Rack(Program.MainDisplay.UserPlayer()).TileSet;
+            Draw draw = CalculateDraw();
+            if (draw != null)
+                rackTiles.Add(draw.DrawTiles);
+            if (Program.MainDisplay.UserPlayerRackDisplay.Rack.TileSet.Matches(rackTiles))
             {
                 action = new Pass();
                 action.PlayerNumber = Program.MainDisplay.UserPlayer();

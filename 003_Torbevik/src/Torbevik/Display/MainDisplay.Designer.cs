@@ -605,6 +605,7 @@ namespace Torbevik.Display
             this.rackDisplay1.TabFocusedTextColour = System.Drawing.Color.White;
             this.rackDisplay1.TabIndex = 17;
             this.rackDisplay1.TabUnfocusedTextColour = System.Drawing.Color.White;
+            this.rackDisplay1.TilesChanged += new System.EventHandler(this.GameTilesChanged);
             // 
             // aiThinkingBackgroundWorker
             // 

@@ -687,7 +687,7 @@ namespace Torbevik.Display
 
         /// <summary>
         /// In duplicate mode only board moves are added. In two-player mode whatever action is
-        /// current is submitted.
+        /// current is submitted, and in recreate mode the user's draw and then that action.
         /// </summary>
         public void SubmitMove(bool withKeyboard)
         {
@@ -701,6 +701,20 @@ namespace Torbevik.Display
             }
 
             RecreateGameSession r = GameSession as RecreateGameSession;
+            if (r != null)
+            {
+                // The tiles taken from the bag reach the position first, so the play finds them
+                // on the rack; a draw alone leaves the turn where it is.
+                Draw draw = CurrentMoveDisplay.CalculateDraw();
+                if (draw != null)
+                    r.CurrentGamePosition.ExecuteAction(draw);
+                if (CurrentMoveDisplay.Action != null)
+                    r.CurrentGamePosition.ExecuteAction(CurrentMoveDisplay.Action);
+                if (tabControl.GetPageState(vsHistoryPage) != PageState.Invisible)
+                    vsHistoryDisplay1.Populate(GameSession, ActualGamePosition.History);
+                showingMoveIndex = ActualGamePosition.History.Count;
+                vsHistoryDisplay1.SelectedMove = showingMoveIndex;
+            }
             TwoPlayerGame tp = GameSession as TwoPlayerGame;
             if (tp != null)
             {

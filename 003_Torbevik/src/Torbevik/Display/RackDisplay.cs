@@ -69,6 +69,10 @@ namespace Torbevik.Display
             // Reset for it to match.
             draw = new Draw();
             draw.PlayerNumber = playerNumber;
+            // In recreate mode the user is the player to move. Painting shows that too, but the
+            // play is worked out for the user before the next paint.
+            if (Program.MainDisplay != null && Program.MainDisplay.GameSession is RecreateGameSession)
+                Enabled = Program.MainDisplay.DisplayGamePosition.PlayerTurn == playerNumber;
             Invalidate();
         }
 
