@@ -32,15 +32,24 @@ namespace Torbevik
 
         internal static ProgramSettings LoadSettings()
         {
+            return (ProgramSettings)LoadSaved(ProgramSettings.Filename(), "Could not load settings") ?? new ProgramSettings();
+        }
+
+        /// <summary>
+        /// Null when the file is missing, which is expected on a first run and stays silent, or
+        /// when it cannot be read, which is reported under the caption.
+        /// </summary>
+        internal static object LoadSaved(string fileName, string caption)
+        {
             try
             {
-                return (ProgramSettings)Persistent.Load(ProgramSettings.Filename());
+                return Persistent.Load(fileName);
             }
             catch (Exception exc)
             {
                 if (!(exc is System.IO.FileNotFoundException))
-                    MessageBox.Show(exc.Message, "Could not load settings");
-                return new ProgramSettings();
+                    MessageBox.Show(exc.Message, caption);
+                return null;
             }
         }
     }

@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using Torbevik.GameLogic;
 
 namespace Torbevik.Display
@@ -8,23 +7,14 @@ namespace Torbevik.Display
     /// </summary>
     public class BagDisplay : TileSetDisplay
     {
-        protected override TileSet TileSet
+        protected override TileSet TileSetOf(GamePositionWithoutHistory position)
         {
-            get
-            {
-                if (Program.MainDisplay == null || Program.MainDisplay.DisplayGamePosition == null)
-                {
-                    return null;
-                }
-                return Program.MainDisplay.DisplayGamePosition.Bag;
-            }
+            return position.Bag;
         }
 
-        protected override void GridDisplay_Paint(object sender, PaintEventArgs e)
+        protected override string HeadingName
         {
-            TileSet tileSet = TileSet;
-            Heading = "Tile bag (" + (tileSet == null ? 0 : tileSet.Total) + ")";
-            base.GridDisplay_Paint(sender, e);
+            get { return "Tile bag"; }
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using PersistentObjects;
 
 namespace Torbevik.Display
 {
@@ -12,17 +11,7 @@ namespace Torbevik.Display
     {
         public ResultsWindow(Result result)
         {
-            Results results = new Results();
-            // A missing file is expected before the first finished game and stays silent.
-            try
-            {
-                results = (Results)Persistent.Load(Results.Filename());
-            }
-            catch (Exception exc)
-            {
-                if (!(exc is System.IO.FileNotFoundException))
-                    MessageBox.Show(exc.Message, "Could not read past results");
-            }
+            Results results = (Results)Program.LoadSaved(Results.Filename(), "Could not read past results") ?? new Results();
             if (result != null)
             {
                 results.ResultsList.Add(result);

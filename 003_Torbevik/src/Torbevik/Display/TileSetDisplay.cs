@@ -8,7 +8,7 @@ namespace Torbevik.Display
     /// ten by ten holds a full bag. Tiles taken out of it count as drawn by the user, and tiles
     /// put back leave the draw.
     /// </summary>
-    public class TileSetDisplay : GridDisplay
+    public abstract class TileSetDisplay : GridDisplay
     {
         public TileSetDisplay()
         {
@@ -17,11 +17,32 @@ namespace Torbevik.Display
         }
 
         /// <summary>
-        /// The tiles shown; null while there is no position.
+        /// The tiles shown, taken from the shown position; null while there is no position.
         /// </summary>
-        protected virtual TileSet TileSet
+        protected TileSet TileSet
         {
-            get { return null; }
+            get
+            {
+                if (Program.MainDisplay == null || Program.MainDisplay.DisplayGamePosition == null)
+                {
+                    return null;
+                }
+                return TileSetOf(Program.MainDisplay.DisplayGamePosition);
+            }
+        }
+
+        protected abstract TileSet TileSetOf(GamePositionWithoutHistory position);
+
+        /// <summary>
+        /// The heading, before the number of tiles shown.
+        /// </summary>
+        protected abstract string HeadingName { get; }
+
+        protected override void GridDisplay_Paint(object sender, PaintEventArgs e)
+        {
+            TileSet tileSet = TileSet;
+            Heading = HeadingName + " (" + (tileSet == null ? 0 : tileSet.Total) + ")";
+            base.GridDisplay_Paint(sender, e);
         }
 
         /// <summary>

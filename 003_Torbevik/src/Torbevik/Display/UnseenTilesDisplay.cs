@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using Torbevik.GameLogic;
 
 namespace Torbevik.Display
@@ -9,33 +8,23 @@ namespace Torbevik.Display
     /// </summary>
     public class UnseenTilesDisplay : TileSetDisplay
     {
-        protected override TileSet TileSet
+        protected override TileSet TileSetOf(GamePositionWithoutHistory position)
         {
-            get
+            TileSet unseen = (TileSet)position.Bag.Clone();
+            TwoPlayerGame game = Program.MainDisplay.GameSession as TwoPlayerGame;
+            for (int i = 0; game != null && i < position.NumberPlayers; i++)
             {
-                if (Program.MainDisplay == null || Program.MainDisplay.DisplayGamePosition == null)
+                if (game.GetAIPlayer(i) != null)
                 {
-                    return null;
+                    unseen.Add(position.Rack(i).TileSet);
                 }
-                GamePositionWithoutHistory position = Program.MainDisplay.DisplayGamePosition;
-                TileSet unseen = (TileSet)position.Bag.Clone();
-                TwoPlayerGame game = Program.MainDisplay.GameSession as TwoPlayerGame;
-                for (int i = 0; game != null && i < position.NumberPlayers; i++)
-                {
-                    if (game.GetAIPlayer(i) != null)
-                    {
-                        unseen.Add(position.Rack(i).TileSet);
-                    }
-                }
-                return unseen;
             }
+            return unseen;
         }
 
-        protected override void GridDisplay_Paint(object sender, PaintEventArgs e)
+        protected override string HeadingName
         {
-            TileSet tileSet = TileSet;
-            Heading = "Unseen tiles (" + (tileSet == null ? 0 : tileSet.Total) + ")";
-            base.GridDisplay_Paint(sender, e);
+            get { return "Unseen tiles"; }
         }
 
         protected override bool GridDragStarted(int x, int y)
