@@ -17,6 +17,8 @@ namespace Torbevik.Tests
             Assert.True(dictionary.Exists("cat"));
             Assert.False(dictionary.Exists("RETAINX"));
             Assert.False(dictionary.Exists("CATZ"));
+            Assert.True(dictionary.Exists("QI") && dictionary.Exists("ZA") && dictionary.Exists("QUIZ"));
+            Assert.False(dictionary.Exists("XII") || dictionary.Exists("HT"));
         }
 
         [Fact]
