@@ -105,10 +105,14 @@ namespace Torbevik.Tests
             Assert.Equal(sorted, rack.Rack.ToString());
 
             // A letter typed at the indicator, set by a click on H8, is taken back by a right-click.
+            // F, H and W, the menus' mnemonics, reach the board too, and are ignored when not on the rack.
             Mouse(main, "OnMouseDown", MouseButtons.Left);
             Mouse(main, "OnMouseUp", MouseButtons.Left);
-            char letter = sorted.First(char.IsLetter);
-            Invoke(main.BoardDisplay, "OnKeyPress", new KeyPressEventArgs(letter));
+            char letter = sorted.OrderBy(c => "FHW".IndexOf(c) < 0).First(char.IsLetter);
+            foreach (char typed in "fhw".Where(c => sorted.IndexOf(char.ToUpper(c)) < 0))
+                Type(main.BoardDisplay, typed);
+            Assert.Equal(Tile.NoTile, main.DisplayGamePosition.Board.GetTile(7, 7));
+            Type(main.BoardDisplay, char.ToLower(letter));
             Assert.Equal(Tiles.AsciiToTile(letter), main.DisplayGamePosition.Board.GetTile(7, 7));
             Mouse(main, "OnMouseClick", MouseButtons.Right);
             Assert.Equal(Tile.NoTile, main.DisplayGamePosition.Board.GetTile(7, 7));
@@ -159,6 +163,15 @@ namespace Torbevik.Tests
         {
             Rectangle h8 = main.BoardDisplay.TileRectangle(8, 8);
             Invoke(main.BoardDisplay, method, new MouseEventArgs(button, 1, h8.X + h8.Width / 2, h8.Y + h8.Height / 2, 0));
+        }
+
+        // As the message loop hands on a typed character: the window's mnemonics get it first
+        // unless the control claims it.
+        private static void Type(Control control, char typed)
+        {
+            Message message = Message.Create(control.Handle, 0x102, (IntPtr)typed, IntPtr.Zero);
+            Assert.False(control.PreProcessMessage(ref message));
+            Invoke(control, "OnKeyPress", new KeyPressEventArgs(typed));
         }
 
         private static void Invoke(Control control, string method, EventArgs e)

@@ -586,6 +586,15 @@ namespace Torbevik.Display
 			return base.IsInputKey(keyData);
 		}
 
+		/// <summary>
+		/// Typed characters are claimed as input so they arrive in KeyPress instead of opening a
+		/// menu whose mnemonic they match.
+		/// </summary>
+		protected override bool IsInputChar(char charCode)
+		{
+			return true;
+		}
+
 		private void InitializeComponent()
 		{
 			this.SuspendLayout();
