@@ -88,6 +88,15 @@ namespace Torbevik.Tests
             }
             Assert.Equal(97, main.DisplayGamePosition.Bag.Total);
 
+            // With one tile laid there is no play, so the draw is submitted alone. It then shows
+            // as the player's own tiles, and is not there to be submitted again.
+            ClickSquare(main.BoardDisplay, 8, 8);
+            Press(main.BoardDisplay, 'C');
+            Click(Find<Button>(main, "submitButton"));
+            Assert.Equal(97, main.ActualGamePosition.Bag.Total);
+            Assert.Null(main.CurrentMoveDisplay.CalculateDraw());
+            Assert.Equal("ACT????", main.UserPlayerRackDisplay.Rack.ToString());
+
             // Every drawn tile goes onto the board, and the play is still no pass.
             ClickSquare(main.BoardDisplay, 8, 8);
             foreach (char letter in "CAT")
@@ -96,13 +105,18 @@ namespace Torbevik.Tests
             }
             Assert.Equal("H8 CAT (10)", main.CurrentMoveDisplay.Action.ToString());
 
-            // The draw reaches the position before the play; then the other player, who drew
-            // nothing, passes at once.
             Click(Find<Button>(main, "submitButton"));
             Assert.Equal(10, main.ActualGamePosition.Scores(0));
             Assert.Equal(Tile.C, main.ActualGamePosition.Board.GetTile(7, 7));
             Assert.Equal(97, main.ActualGamePosition.Bag.Total);
+
+            // The other player's draw reaches the position before that player's play.
+            Press(main.UserPlayerRackDisplay, 'S');
+            ClickSquare(main.BoardDisplay, 11, 8);
+            Press(main.BoardDisplay, 'S');
             Click(Find<Button>(main, "submitButton"));
+            Assert.Equal(6, main.ActualGamePosition.Scores(1));
+            Assert.Equal(96, main.ActualGamePosition.Bag.Total);
             Assert.Equal(0, main.ActualGamePosition.PlayerTurn);
             main.Close();
         }

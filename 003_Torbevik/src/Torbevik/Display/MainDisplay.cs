@@ -713,6 +713,9 @@ namespace Torbevik.Display
                 if (tabControl.GetPageState(vsHistoryPage) != PageState.Invisible)
                     vsHistoryDisplay1.Populate(GameSession, ActualGamePosition.History);
                 showingMoveIndex = ActualGamePosition.History.Count;
+                // SelectedMoveChanged shows the new position, but fires only on a change.
+                if (vsHistoryDisplay1.SelectedMove == showingMoveIndex)
+                    UpdateFromGamePosition(ActualGamePosition);
                 vsHistoryDisplay1.SelectedMove = showingMoveIndex;
             }
             TwoPlayerGame tp = GameSession as TwoPlayerGame;
