@@ -20,13 +20,20 @@ namespace Torbevik.Tests
             // With no game, only the game history page is left.
             Assert.Equal(new[] { "Game" }, Tabs(tabs));
 
+            // Each mode sets its own pages, whatever the one before left.
+            display.NewGame(typeof(RecreateGameSession));
+            Assert.Equal(new[] { "Game", "Bag" }, Tabs(tabs));
             display.NewGame(typeof(DuplicateGame));
             Assert.Equal(new[] { "Duplicate", "History" }, Tabs(tabs));
+            display.NewGame(typeof(RecreateGameSession));
+            Assert.Equal(new[] { "Game", "Bag" }, Tabs(tabs));
 
             // The way File > Open starts a game that was saved.
             display.GameSession = new TwoPlayerGame(Program.Settings.RuleSettings, 0);
             display.InitialiseDisplayForNewGame();
             Assert.Equal(new[] { "Game", "Unseen" }, Tabs(tabs));
+            display.NewGame(typeof(RecreateGameSession));
+            Assert.Equal(new[] { "Game", "Bag" }, Tabs(tabs));
 
             display.NewGame(typeof(NullGameSession));
             Assert.Equal(new[] { "Game" }, Tabs(tabs));

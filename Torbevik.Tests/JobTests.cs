@@ -43,6 +43,23 @@ namespace Torbevik.Tests
             list.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "&Stop Simulating").PerformClick();
             Invoke(list, "OnColumnClick", new ColumnClickEventArgs(2));
             Assert.Same(last, list.Items[0]);
+
+            // Without AlwaysShowValidMoves the page comes with the end of the game, here after six
+            // passes, and lists the plays of the last position: the same racks, so the same plays.
+            TabControl tabs = (TabControl)page.Parent.Parent;
+            Program.Settings.AlwaysShowValidMoves = false;
+            main.InitialiseDisplayForGame();
+            Assert.DoesNotContain(page.Parent, tabs.TabPages.Cast<Control>());
+            Answer(dialog => dialog.Close());
+            while (!main.ActualGamePosition.GameOver)
+            {
+                main.CurrentMoveDisplay.Action = new Pass { PlayerNumber = main.ActualGamePosition.PlayerTurn };
+                main.SubmitMove(false);
+            }
+            Assert.Contains(page.Parent, tabs.TabPages.Cast<Control>());
+            WaitFor(() => list.Items.Count == plays);
+            list.Items[0].Selected = true;
+            Assert.NotEqual(main.ActualGamePosition.Board.GetBoardScript(), main.DisplayGamePosition.Board.GetBoardScript());
             End(main);
         }
 
@@ -104,14 +121,15 @@ namespace Torbevik.Tests
             Press(main, "sortButton1");
             Assert.Equal(sorted, rack.Rack.ToString());
 
+            // F, H and W, the menus' mnemonics, reach the board too, where they place nothing
+            // before a click sets the indicator.
+            foreach (char typed in "fhw")
+                Type(main.BoardDisplay, typed);
+            Assert.Equal(sorted, rack.Rack.ToString());
             // A letter typed at the indicator, set by a click on H8, is taken back by a right-click.
-            // F, H and W, the menus' mnemonics, reach the board too, and are ignored when not on the rack.
             Mouse(main, "OnMouseDown", MouseButtons.Left);
             Mouse(main, "OnMouseUp", MouseButtons.Left);
             char letter = sorted.OrderBy(c => "FHW".IndexOf(c) < 0).First(char.IsLetter);
-            foreach (char typed in "fhw".Where(c => sorted.IndexOf(char.ToUpper(c)) < 0))
-                Type(main.BoardDisplay, typed);
-            Assert.Equal(Tile.NoTile, main.DisplayGamePosition.Board.GetTile(7, 7));
             Type(main.BoardDisplay, char.ToLower(letter));
             Assert.Equal(Tiles.AsciiToTile(letter), main.DisplayGamePosition.Board.GetTile(7, 7));
             Mouse(main, "OnMouseClick", MouseButtons.Right);

@@ -47,25 +47,9 @@ namespace Torbevik.Tests
         public void ComputerAnswersThePlayOfTheUser()
         {
             MainDisplay main = StartProgram();
-            // The "Select settings" dialog is answered as a user would: the computer player picked,
-            // then OK.
-            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
-            answer.Tick += delegate
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Select settings");
-                if (dialog != null)
-                {
-                    answer.Stop();
-                    ComboBox players = Find<ComboBox>(dialog, null);
-                    players.SelectedIndex = players.Items.Cast<object>().ToList().FindIndex(p => p.ToString() != "None");
-                    dialog.DialogResult = DialogResult.OK;
-                }
-            };
-            answer.Start();
-            main.NewGame(typeof(TwoPlayerGame));
+            NewGameVsComputer(main);
             TwoPlayerGame game = (TwoPlayerGame)main.GameSession;
             Assert.NotNull(game.GetAIPlayer(1));
-            WaitFor(() => main.ActualGamePosition.PlayerTurn == 0);
             BoardMove play = BestTypeablePlay(main.ActualGamePosition);
 
             Type(main, play);
@@ -122,6 +106,28 @@ namespace Torbevik.Tests
         }
 
         [Fact]
+        public void NewGameLeavesNothingOfTheGameBefore()
+        {
+            MainDisplay main = StartProgram();
+            // The second player of a recreate game to move: its rack is the enabled one.
+            main.NewGame(typeof(RecreateGameSession));
+            Click(Find<Button>(main, "submitButton"));
+            Assert.Equal(1, main.UserPlayer());
+            main.NewGame(typeof(DuplicateGame));
+            Assert.Equal(0, main.UserPlayer());
+
+            // A revealed duplicate turn neither holds back the next game's play nor is autosaved.
+            WaitFor(() => !((System.ComponentModel.BackgroundWorker)Field(main.DuplicateDisplay, "moveFinderBackgroundWorker")).IsBusy);
+            Click(Find<Button>(main, "reveal"));
+            NewGameVsComputer(main);
+            Assert.True(main.CurrentMoveDisplay.SubmitButtonEnabled());
+            main.Dispose();
+            main = new MainDisplay();
+            Assert.IsType<TwoPlayerGame>(main.GameSession);
+            main.Close();
+        }
+
+        [Fact]
         public void TileDroppedOnTheBoardMarginStaysOnTheRack()
         {
             MainDisplay main = StartProgram();
@@ -154,6 +160,29 @@ namespace Torbevik.Tests
             main.Show();
             Application.DoEvents();
             return main;
+        }
+
+        /// <summary>
+        /// File > New Game > Game vs Computer, with the "Select settings" dialog answered as a user
+        /// would: the computer player picked, then OK. Returns on the user's turn.
+        /// </summary>
+        private static void NewGameVsComputer(MainDisplay main)
+        {
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+            answer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Select settings");
+                if (dialog != null)
+                {
+                    answer.Stop();
+                    ComboBox players = Find<ComboBox>(dialog, null);
+                    players.SelectedIndex = players.Items.Cast<object>().ToList().FindIndex(p => p.ToString() != "None");
+                    dialog.DialogResult = DialogResult.OK;
+                }
+            };
+            answer.Start();
+            main.NewGame(typeof(TwoPlayerGame));
+            WaitFor(() => main.ActualGamePosition.PlayerTurn == 0);
         }
 
         /// <summary>

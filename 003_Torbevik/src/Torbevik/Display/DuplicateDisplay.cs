@@ -420,6 +420,17 @@ namespace Torbevik.Display
         }
 
         /// <summary>
+        /// Another game has started, so a revealed turn is neither saved nor holds back the
+        /// submits of the new game.
+        /// </summary>
+        public void LeaveRevealedTurn()
+        {
+            gameSessionCalculatedAtReveal = null;
+            next.Enabled = false;
+            Program.MainDisplay.CurrentMoveDisplay.CanSubmit = true;
+        }
+
+        /// <summary>
         /// Play the move given, which is the player's submission (if valid)
         /// or bestActualMove if not.
         /// </summary>

@@ -141,6 +141,7 @@ namespace Torbevik.Display
         public void InitialiseDisplayForGame()
         {
             GameSession session = GameSession;
+            DuplicateDisplay.LeaveRevealedTurn();
             // Modes are matched by exact type, so a subclass of a listed session falls through to
             // the last branch.
             if (session.GetType() == typeof(RecreateGameSession))
@@ -149,10 +150,22 @@ namespace Torbevik.Display
                 exchangeDisplay1.Visible = true;
                 Text = "TORBEVIK : Recreate mode";
                 tabControl.Visible = true;
+                if (tabControl.GetPageState(duplicatePage) != PageState.Invisible)
+                    tabControl.Remove(duplicatePage);
+                if (tabControl.GetPageState(historyPage) != PageState.Invisible)
+                    tabControl.Remove(historyPage);
+                if (tabControl.GetPageState(unseenTilesPage) != PageState.Invisible)
+                    tabControl.Remove(unseenTilesPage);
+                if (tabControl.GetPageState(validMovesPage) != PageState.Invisible)
+                    tabControl.Remove(validMovesPage);
+                if (tabControl.GetPageState(vsHistoryPage) == PageState.Invisible)
+                    tabControl.Add(vsHistoryPage);
                 if (tabControl.GetPageState(bagPage) == PageState.Invisible)
                     tabControl.Add(bagPage);
+                vsHistoryDisplay1.Populate(GameSession, ActualGamePosition.History);
                 HowToPlayControl.Visible = false;
                 BackColor = Torbevik.Program.Settings.RecreateGameBackground;
+                gameBrowseControlSet1.Visible = true;
             }
             else if (session.GetType() == typeof(DuplicateGame))
             {
@@ -172,6 +185,8 @@ namespace Torbevik.Display
                     tabControl.Remove(unseenTilesPage);
                 if (tabControl.GetPageState(vsHistoryPage) != PageState.Invisible)
                     tabControl.Remove(vsHistoryPage);
+                if (tabControl.GetPageState(bagPage) != PageState.Invisible)
+                    tabControl.Remove(bagPage);
                 tabControl.SelectedIndex = 0;
                 DuplicateDisplay.Reset();
                 HowToPlayControl.Visible = false;
@@ -675,6 +690,9 @@ namespace Torbevik.Display
                 result.GameSession = (GameSession)GameSession.Clone();
                 ResultsWindow window = new ResultsWindow(result);
                 window.ShowDialog();
+                // The valid-moves page appears once the game is over.
+                if (tabControl.GetPageState(validMovesPage) == PageState.Invisible)
+                    tabControl.Add(validMovesPage);
             }
             if (tabControl.GetPageState(vsHistoryPage) != PageState.Invisible)
                 vsHistoryDisplay1.Populate(Torbevik.Program.MainDisplay.GameSession, Torbevik.Program.MainDisplay.ActualGamePosition.History);

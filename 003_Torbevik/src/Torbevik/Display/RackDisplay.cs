@@ -69,10 +69,13 @@ namespace Torbevik.Display
             // Reset for it to match.
             draw = new Draw();
             draw.PlayerNumber = playerNumber;
-            // In recreate mode the user is the player to move. Painting shows that too, but the
-            // play is worked out for the user before the next paint.
+            // In recreate mode the user is the player to move, and in a duplicate game player 0.
+            // Painting shows that too, but the play is worked out for the user before the next
+            // paint.
             if (Program.MainDisplay != null && Program.MainDisplay.GameSession is RecreateGameSession)
                 Enabled = Program.MainDisplay.DisplayGamePosition.PlayerTurn == playerNumber;
+            else if (Program.MainDisplay != null && Program.MainDisplay.GameSession is DuplicateGame)
+                Enabled = playerNumber == 0;
             Invalidate();
         }
 
