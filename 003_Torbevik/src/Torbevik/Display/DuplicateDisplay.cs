@@ -420,8 +420,8 @@ namespace Torbevik.Display
         }
 
         /// <summary>
-        /// Another game has started, so a revealed turn is neither saved nor holds back the
-        /// submits of the new game.
+        /// The window is set up for a game anew (another game, or changed settings), so a
+        /// revealed turn is neither saved nor holds back the submits of the game shown.
         /// </summary>
         public void LeaveRevealedTurn()
         {
