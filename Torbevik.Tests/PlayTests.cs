@@ -94,10 +94,12 @@ namespace Torbevik.Tests
             Assert.Equal(Tile.C, main.ActualGamePosition.Board.GetTile(7, 7));
             Assert.Equal(97, main.ActualGamePosition.Bag.Total);
 
-            // The other player's draw reaches the position before that player's play.
-            Press(main.UserPlayerRackDisplay, 'S');
+            // The other player's draw reaches the position before that player's play, here a
+            // single tile typed at the board straight from the bag.
             ClickSquare(main.BoardDisplay, 11, 8);
             Press(main.BoardDisplay, 'S');
+            Assert.Equal("H8 CATS (6)", main.CurrentMoveDisplay.Action.ToString());
+            Assert.Equal("Draw S", ((Label)Field(main.CurrentMoveDisplay, "drawLabel")).Text);
             Click(Find<Button>(main, "submitButton"));
             Assert.Equal(6, main.ActualGamePosition.Scores(1));
             Assert.Equal(96, main.ActualGamePosition.Bag.Total);

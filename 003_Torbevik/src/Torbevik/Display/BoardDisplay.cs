@@ -117,8 +117,8 @@ namespace Torbevik.Display
 					{
 						if (Program.MainDisplay.UserPlayerRackDisplay.ReplaceTile(Tile.AnyTile, Tile.Empty))
 						{
-							PlaceAtIndicator(tile);
 							Program.MainDisplay.BagDisplay.Remove(tile);
+							PlaceAtIndicator(tile);
 							return;
 						}
 					}
@@ -139,8 +139,8 @@ namespace Torbevik.Display
 					{
 						if (Program.MainDisplay.UserPlayerRackDisplay.ReplaceTile(Tile.AnyTile, Tile.Empty))
 						{
-							PlaceAtIndicator(Tiles.BlankVersion(tile));
 							Program.MainDisplay.BagDisplay.Remove(Tile.BlankTile);
+							PlaceAtIndicator(Tiles.BlankVersion(tile));
 							return;
 						}
 					}
