@@ -132,6 +132,24 @@ namespace Torbevik.Tests
         }
 
         [Fact]
+        public void DrawPastAQueuedDrawTakesOtherTiles()
+        {
+            GamePosition position = new TwoPlayerGame(new RuleSettings(), 0).CurrentGamePosition;
+            Random random = new Random(6);
+            while (position.Bag.Total > 14)
+            {
+                position.Bag.Draw(random);
+            }
+
+            // From one seed, the draw past the queued one takes the other seven tiles of the bag.
+            TileSet drawn = position.RandomDraw(0, new Random(7), 0).DrawTiles;
+            drawn.Add(position.RandomDraw(0, new Random(7), 7).DrawTiles);
+            Assert.Equal(position.Bag.ToString(), drawn.ToString());
+            // Past more than the bag can spare, the draw still fills the rack.
+            Assert.Equal(7, position.RandomDraw(0, new Random(7), 10).DrawTiles.Total);
+        }
+
+        [Fact]
         public void PlayScoredWrongIsRefused()
         {
             GamePosition position = new TwoPlayerGame(new RuleSettings(), 0).CurrentGamePosition;

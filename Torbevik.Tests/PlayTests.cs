@@ -144,6 +144,11 @@ namespace Torbevik.Tests
             Drag(rack, rack.TileRectangle(0, 0), main.BoardDisplay, main.BoardDisplay.TileRectangle(8, 8));
             Assert.Equal(before.Substring(1), rack.Rack.ToString());
             Assert.Equal(Tiles.AsciiToTile(before[0]), main.DisplayGamePosition.Board.GetTile(7, 7));
+
+            // Dragged back onto an occupied rack slot, it takes the free slot and leaves the board.
+            Drag(main.BoardDisplay, main.BoardDisplay.TileRectangle(8, 8), rack, rack.TileRectangle(3, 0));
+            Assert.Equal(before, rack.Rack.ToString());
+            Assert.Equal(Tile.NoTile, main.DisplayGamePosition.Board.GetTile(7, 7));
             main.Close();
         }
 

@@ -922,8 +922,9 @@ namespace Torbevik.GameLogic
 
         /// <summary>
         /// Draws random tiles for every UnknownTile slot on the player's rack from a copy of the
-        /// bag; the real bag changes only when the Draw is executed. A positive offset first throws
-        /// away that many random tiles, so the draw skips past tiles a queued draw will take.
+        /// bag; the real bag changes only when the Draw is executed. A positive offset first takes
+        /// out that many random tiles, so the draw skips past tiles a queued draw will take; the
+        /// skipping stops once only a full rack's worth is left, so the draw can always be made.
         /// </summary>
         public Draw RandomDraw(int playerNumber, Random random, int offset)
         {
@@ -934,8 +935,8 @@ namespace Torbevik.GameLogic
             randomDraw.PlayerNumber = playerNumber;
             Bag possibleRemainingBag = (Bag) bag.Clone();
 
-            for (; offset > 0; offset--)
-                possibleRemainingBag.RandomTile(random);
+            for (; offset > 0 && possibleRemainingBag.Total > Rules.RackSize; offset--)
+                possibleRemainingBag.Draw(random);
 
             Rack rack = racks[playerNumber];
 

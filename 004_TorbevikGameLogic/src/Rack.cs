@@ -123,7 +123,7 @@ namespace Torbevik.GameLogic
 			Random rand = new Random();
 			for (int x = 0; x < currentPosition.Length; ++x)
 			{
-				int index = rand.Next(currentPosition.Length);
+				int index = rand.Next(x, currentPosition.Length);
 				Tile t = currentPosition[index];
 				currentPosition[index] = currentPosition[x];
 				currentPosition[x] = t;

@@ -152,10 +152,9 @@ namespace Torbevik.Display
             }
             // The dropped tile is stored in its general blank form.
             Tile droppedTileGeneric = Tiles.GeneralBlankVersion(originalSquare.tileInGrid.tileCode);
-            // The tile previously in the slot is returned so the source can take it back in
-            // GridDropFinal.
-            Tile toReturn = Rack.GetTile(x);
-            SetTile(droppedTileGeneric, x);
+            // The free slot's NotUsed is returned, so the source's slot stays empty in GridDropFinal.
+            Tile toReturn = Rack.GetTile(closestIndex);
+            SetTile(droppedTileGeneric, closestIndex);
             return toReturn;
         }
 

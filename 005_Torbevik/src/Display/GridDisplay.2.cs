@@ -208,6 +208,7 @@ namespace Torbevik.Display
 						originalX = -1;
 						MouseButtonClicked(X, Y);
 					}
+					bmp.Dispose();
 				}
 			}
 		}
@@ -232,6 +233,8 @@ namespace Torbevik.Display
 				// The picture is removed before hit-testing, so GetChildAtPoint cannot find it
 				// instead of the grid underneath.
 				dragPicture.Parent.Controls.Remove(dragPicture);
+				dragPicture.Image.Dispose();
+				dragPicture.Dispose();
 				dragPicture = null;
 				// Manhattan distance. Movement of 6 pixels or less counts as a click, not a drop.
 				int distance = Math.Abs(e.X - originalMouseX) + Math.Abs(e.Y - originalMouseY);
@@ -420,6 +423,8 @@ namespace Torbevik.Display
 			Brush brushPlayer1Tile = new SolidBrush(VisualSettings.player1TileBackground);
 			Brush brushPlayer2Tile = new SolidBrush(VisualSettings.player2TileBackground);
 			Brush brushNeutralTile = new SolidBrush(VisualSettings.generalTileBackground);
+			Brush brushMargin = new SolidBrush(Color.FromArgb(240, 240, 190));
+			Pen penRuleBorder = new Pen(Color.FromArgb(190, 190, 190));
 
 			StringFormat format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
@@ -474,7 +479,7 @@ namespace Torbevik.Display
 							{
 								if (square.greyed)
 								{
-									borderPen = new Pen(Color.FromArgb(128, 128, 128));
+									borderPen = Pens.Gray;
 								}
 								else
 								{
@@ -520,6 +525,7 @@ namespace Torbevik.Display
 									int value = Rules.Value(square.tileInGrid.tileCode);
 									graphics.DrawString(value.ToString(), valueFont, letterBrush, tileRect, format2);
 								}
+								format2.Dispose();
 							}
 							else
 							{
@@ -527,11 +533,11 @@ namespace Torbevik.Display
 								{
 									// Plain squares fill the whole rectangle, border pixels
 									// included, and get no border pen.
-									graphics.FillRectangle(new SolidBrush(Color.FromArgb(240, 240, 190)), tileRect);
+									graphics.FillRectangle(brushMargin, tileRect);
 								}
 								else
 								{
-									borderPen = new Pen(Color.FromArgb(190, 190, 190));
+									borderPen = penRuleBorder;
 									if (square.rule == GridSquareRule.ThreeTimesWord)
 									{
 										graphics.FillRectangle(brushThreeTimesWord, fillRect);
@@ -648,15 +654,20 @@ namespace Torbevik.Display
 								new Point(headingWidth, (int)HeadingHeight),
 								new Point(0, (int)HeadingHeight),
 							};
-							graphics.FillPolygon(new SolidBrush(TabFocusedBackgroundColour), backTabPoints);
+							using (Brush tabBrush = new SolidBrush(TabFocusedBackgroundColour))
+								graphics.FillPolygon(tabBrush, backTabPoints);
 						}
 						format.Alignment = StringAlignment.Near;
 						format.LineAlignment = StringAlignment.Center;
-						graphics.DrawString(text, headingFont, new SolidBrush(Focused ? TabFocusedTextColour : TabUnfocusedTextColour), 
-							(RectangleF)textRectangle, format);
+						using (Brush textBrush = new SolidBrush(Focused ? TabFocusedTextColour : TabUnfocusedTextColour))
+							graphics.DrawString(text, headingFont, textBrush, (RectangleF)textRectangle, format);
+						headingFont.Dispose();
 					}
 				}
 			}
+			foreach (IDisposable paintObject in new IDisposable[] { brushThreeTimesWord, brushTwoTimesWord, brushThreeTimesLetter,
+				brushTwoTimesLetter, brushPlain, brushPlayer1Tile, brushPlayer2Tile, brushNeutralTile, brushMargin, penRuleBorder, format })
+				paintObject.Dispose();
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
