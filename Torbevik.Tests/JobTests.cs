@@ -64,6 +64,24 @@ namespace Torbevik.Tests
         }
 
         [Fact]
+        public void DuplicateHintAndShowBestAnswerWhileTheMoveSearchRuns()
+        {
+            MainDisplay main = Start(false);
+            // A second game at once, while the first one's move search still runs.
+            main.NewGame(typeof(DuplicateGame));
+            main.NewGame(typeof(DuplicateGame));
+            int best = main.ActualGamePosition.GetValidMoves().Max(move => move.Score);
+            Press(main.DuplicateDisplay, "hint");
+            Assert.Equal("Top score is " + best, Find<Label>(main.DuplicateDisplay).Single(label => label.Name == "theBest").Text);
+
+            main.NewGame(typeof(DuplicateGame));
+            best = main.ActualGamePosition.GetValidMoves().Max(move => move.Score);
+            Press(main.DuplicateDisplay, "reveal");
+            Assert.Equal(best, ((BoardMoveInList)Find<ListBox>(main.DuplicateDisplay).Single().Items[0]).boardMove.Score);
+            End(main);
+        }
+
+        [Fact]
         public void ResetSizePositionGivesBackTheDesignedSize()
         {
             MainDisplay main = Start(false);

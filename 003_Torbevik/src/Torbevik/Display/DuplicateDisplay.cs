@@ -23,7 +23,7 @@ namespace Torbevik.Display
         private Label yourBestPercent;
         private Label playerScorePercent;
         private Button hint;
-        private BackgroundWorker moveFinderBackgroundWorker;
+        private MiscControls.QueuedBackgroundWorker moveFinderBackgroundWorker;
 
         private BoardMove bestUserMove;
         private BoardMove bestActualMove;
@@ -249,8 +249,9 @@ namespace Torbevik.Display
             // This restarts the edge given to player entries at 0.9 for the new turn.
             userSupplement = 0.9f;
 
-            // RunWorkerAsync throws if the previous search is still running. The worker casts its
-            // argument to GamePositionWithoutHistory, so the actual position must be of that type.
+            // A search asked for while the previous one still runs is kept and started when that one
+            // ends. The worker casts its argument to GamePositionWithoutHistory, so the actual
+            // position must be of that type.
             moveFinderBackgroundWorker.RunWorkerAsync(Program.MainDisplay.ActualGamePosition);
         }
 
@@ -288,6 +289,12 @@ namespace Torbevik.Display
                 }
 
                 e.Graphics.DrawString(bml.ToString(), f, b, e.Bounds);
+                b.Dispose();
+                // The list's own font is left to the list.
+                if (bml.userAdded)
+                {
+                    f.Dispose();
+                }
             }
         }
 
@@ -318,9 +325,12 @@ namespace Torbevik.Display
             Program.MainDisplay.CurrentMoveDisplay.CanSubmit = false;
             listBox1.SelectedIndex = -1;
 
-            // This waits until the search ends, so that moves holds this turn's results.
-            while (moveFinderBackgroundWorker.IsBusy)
+            // While the search still runs, this turn's moves are found here, so that moves holds
+            // this turn's results. Waiting for it would never end: the worker is marked free by a
+            // message to this thread.
+            if (moveFinderBackgroundWorker.IsBusy)
             {
+                moves = new List<GameMove>(Program.MainDisplay.ActualGamePosition.GetValidMoves());
             }
 
             if (moves.Count > 0)
@@ -543,8 +553,10 @@ namespace Torbevik.Display
         private void hint_Click(object sender, System.EventArgs e)
         {
             hint.Visible = false;
-            while (moveFinderBackgroundWorker.IsBusy)
+            // As in reveal_Click, the moves are found here while the search still runs.
+            if (moveFinderBackgroundWorker.IsBusy)
             {
+                moves = new List<GameMove>(Program.MainDisplay.ActualGamePosition.GetValidMoves());
             }
             // -1 sits below any real score, including 0, so it survives only when no move was
             // found.
@@ -615,7 +627,7 @@ namespace Torbevik.Display
             this.yourBestPercent = new Label();
             this.playerScorePercent = new Label();
             this.hint = new Button();
-            this.moveFinderBackgroundWorker = new BackgroundWorker();
+            this.moveFinderBackgroundWorker = new MiscControls.QueuedBackgroundWorker();
             this.SuspendLayout();
             // 
             // listBox1
