@@ -254,6 +254,8 @@ namespace Torbevik.Display
             }
             ListViewColumns.AdjustToFit(moveList, ListViewColumns.SizeMode.ColumnContent);
             ReleaseMoveList();
+            // The TryEnter above holds the lock once more.
+            Monitor.Exit(moveList);
         }
 
         private static void UpdateListViewItem(AvailableMoveInList availableMoveInList)
