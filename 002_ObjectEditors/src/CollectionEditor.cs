@@ -64,6 +64,7 @@ namespace ObjectEditors
                 object newObject = constructorInfo.Invoke(null);
                 ObjectEditorForm editor = new ObjectEditorForm(newObject, "New " + NiceString(type.Name));
                 DialogResult result = editor.ShowDialog();
+                editor.Dispose();
                 // Any result other than Cancel, including closing the dialog another way, adds the
                 // new object to the list.
                 if (result != DialogResult.Cancel) {
@@ -90,7 +91,9 @@ namespace ObjectEditors
             }
             // The dialog edits the selected objects in place. Any changes show up on a later timer
             // tick when PropertiesChanged notices the new values.
-            new ObjectEditorForm(objects.ToArray(), "Edit row").ShowDialog();
+            using (ObjectEditorForm editor = new ObjectEditorForm(objects.ToArray(), "Edit row")) {
+                editor.ShowDialog();
+            }
         }
 
         void ContextMenuStrip_Opening(object sender, CancelEventArgs e) {
@@ -233,7 +236,8 @@ namespace ObjectEditors
             IList iList = target as IList;
             // New is shown only for lists whose element type has a public parameterless
             // constructor, because NewItem constructs the row with it.
-            newToolStripMenuItem.Visible = (iList != null && GetContainedType().GetConstructor(new Type[] { }) != null);
+            Type containedType = GetContainedType();
+            newToolStripMenuItem.Visible = (iList != null && containedType != null && containedType.GetConstructor(new Type[] { }) != null);
             AllowRowReorder = (iList != null);
 			// Populate runs every 200 ms from timer1, so this check keeps the list from being
 			// rebuilt when nothing visible has changed.
@@ -362,6 +366,10 @@ namespace ObjectEditors
             // empty collection leaves the columns and items untouched until something is added.
             if (propertiesUsed == null)
                 return GetEnumerator().MoveNext(); // No previous information, so just get it the first time through
+            // Without watched properties the loop below sees nothing, so rows added or removed are
+            // told by the count.
+            if (target.Count != Items.Count)
+                return true;
             foreach (PropertyMapping propertyMapping in propertiesUsed) {
                 // A different item count, or no recorded snapshot, means rows were added or
                 // removed, so a rebuild is needed without reading property values.
@@ -452,7 +460,12 @@ namespace ObjectEditors
             foreach (PropertyMapping propertyMapping in propertiesUsed) {
                 string result = null;
                 if (propertyMapping.stringMethod != null) {
-                    result = (string)propertyMapping.stringMethod.Invoke(rowObject, null);
+                    try {
+                        result = (string)propertyMapping.stringMethod.Invoke(rowObject, null);
+                    }
+                    catch (TargetInvocationException ex) {
+                        result = "Error: " + ex.InnerException.Message;
+                    }
                 }
                 if (result == null) {
                     try {
@@ -527,8 +540,9 @@ namespace ObjectEditors
                         }
                         if (show) {
                             // Properties whose type implements ICollection get no column, because
-                            // one cell cannot show a collection.
-                            if (propertyInfo.PropertyType.GetInterface("ICollection") == null) {
+                            // one cell cannot show a collection, and nor do indexers, which cannot be
+                            // read without index arguments.
+                            if (propertyInfo.PropertyType.GetInterface("ICollection") == null && propertyInfo.GetIndexParameters().Length == 0) {
                                 Columns.Add(NiceString(propertyInfo.Name));
 
                                 PropertyMapping propertyMapping = new PropertyMapping();
@@ -559,9 +573,9 @@ namespace ObjectEditors
         /// interface, then this is the Value part, else it is the list's item type
         /// </summary>
         private Type GetContainedType() {
-            // Only the generic IDictionary<,> and IList<> interfaces are recognised, and the first
-            // one found decides. A non-generic collection gives null, which the callers do not
-            // handle.
+            // The generic IDictionary<,> and IList<> interfaces are recognised, and the first one
+            // found decides. Any other collection holds rows of its first row's type, and gives null
+            // while it is empty.
             foreach (Type iface in target.GetType().GetInterfaces()) {
                 Type[] genericArguments = iface.GetGenericArguments();
                 if (genericArguments.Length > 0) {
@@ -573,7 +587,8 @@ namespace ObjectEditors
                     }
                 }
             }
-            return null;
+            IEnumerator enor = GetEnumerator();
+            return enor.MoveNext() ? enor.Current.GetType() : null;
         }
         
         /// <summary>

@@ -93,7 +93,11 @@ namespace ObjectEditors
         {
             if (targets == null)
             {
+                internalCall++;
                 Controls.Clear();
+                internalCall--;
+                // Forgetting the snapshot makes the next target, even the same one, rebuild.
+                populatedControlsAndData.Clear();
                 return;
             }
 
@@ -105,7 +109,8 @@ namespace ObjectEditors
             // this order must stay stable between calls.
             foreach (PropertyInfo propertyInfo in type.GetProperties())
             {
-                if (propertyInfo.CanRead && propertyInfo.CanWrite)                
+                // An indexer needs index arguments to be read, so it is no member to edit.
+                if (propertyInfo.CanRead && propertyInfo.CanWrite && propertyInfo.GetIndexParameters().Length == 0)                
                 {
                     ControlAndData controlAndData = new ControlAndData();
                     controlAndData.type = propertyInfo.PropertyType;
@@ -159,8 +164,8 @@ namespace ObjectEditors
         void BuildDisplay()
         {
             this.SuspendLayout();
-            // Clearing removes a focused text box, which fires its Leave handler. The counter
-            // makes the text handlers skip writing back during the rebuild.
+            // Clearing removes a focused text box, number box or date picker, which fires its Leave
+            // handler. The counter makes those handlers skip writing back during the rebuild.
             internalCall++;
             this.Controls.Clear();
             internalCall--;
@@ -371,7 +376,9 @@ namespace ObjectEditors
                     if (!s.Contains(Environment.NewLine))
                     {
                         // its only one line so fit it
-                        int stringWidth = textBox.CreateGraphics().MeasureString(s, textBox.Font).ToSize().Width;
+                        int stringWidth;
+                        using (Graphics graphics = textBox.CreateGraphics())
+                            stringWidth = graphics.MeasureString(s, textBox.Font).ToSize().Width;
                         if (stringWidth > textBox.Width)
                         {
                             textBox.Width = stringWidth;
@@ -501,6 +508,11 @@ namespace ObjectEditors
             ObjectEditorForm objectEditorForm = new ObjectEditorForm(subTargets.ToArray(), objectName);
             objectEditorForm.TargetContentsChanged += new EventHandler(objectEditorForm_TargetContentsChanged);
             objectEditorForm.ShowDialog();
+            objectEditorForm.Dispose();
+            // A struct member was edited as a boxed copy, so each copy is written back to its
+            // target. An object member reads back as itself, which SetValue skips.
+            for (int index = 0; index != targets.Length; index++)
+                SetValue(targets[index], memberInfo, subTargets[index], false);
         }
         void objectEditorForm_TargetContentsChanged(object sender, EventArgs e)
         {
@@ -521,6 +533,7 @@ namespace ObjectEditors
                 // difference and rebuilds the button with its new colour and name.
                 SetValue(tag, colorDialog.Color, true);
             }
+            colorDialog.Dispose();
         }
 
         static object GetValue(object tag, object target)
@@ -549,7 +562,7 @@ namespace ObjectEditors
             for (int index = 1; index != targets.Length; index++)
             {
                 object subdata = GetValue(tag, targets[index]);
-                if (!data.Equals(subdata))
+                if (!object.Equals(data, subdata))
                 {
                     data = null;
                     break;
@@ -562,7 +575,7 @@ namespace ObjectEditors
         /// Static parameterless methods returning Color are the named-colour getters such as
         /// get_Red. Among those with the same alpha, the one with the smallest largest per-channel
         /// gap wins. Example: (250,0,5) against Red (255,0,0) gives 5. On a tie the first one found
-        /// is kept.
+        /// is kept. A colour whose alpha no named colour has keeps its ARGB name, such as 80ff0000.
         /// </summary>
         public static string ColorToName(Color color)
         {
@@ -588,6 +601,8 @@ namespace ObjectEditors
                 }
             }
 
+            if (closestMethodInfo == null)
+                return color.Name;
             return CollectionEditor.NiceString(System.Text.RegularExpressions.Regex.Replace(closestMethodInfo.Name, "^get_", ""));
         }
 
@@ -612,33 +627,39 @@ namespace ObjectEditors
         }
         void numericUpDown_Leave_float(object sender, EventArgs e)
         {
-            SetValue(((Control)sender).Tag, (float)((NumericUpDown)sender).Value, false);
+            if (internalCall == 0)
+                SetValue(((Control)sender).Tag, (float)((NumericUpDown)sender).Value, false);
         }
         void numericUpDown_Leave_double(object sender, EventArgs e)
         {
-            SetValue(((Control)sender).Tag, (double)((NumericUpDown)sender).Value, false);
+            if (internalCall == 0)
+                SetValue(((Control)sender).Tag, (double)((NumericUpDown)sender).Value, false);
         }
         void numericUpDown_Leave_int(object sender, EventArgs e)
         {
-            SetValue(((Control)sender).Tag, (int)((NumericUpDown)sender).Value, false);
+            if (internalCall == 0)
+                SetValue(((Control)sender).Tag, (int)((NumericUpDown)sender).Value, false);
         }
         void picker_Leave(object sender, EventArgs e)
         {
-            SetValue(((Control)sender).Tag, (DateTime)((DateTimePicker)sender).Value, false);
+            if (internalCall == 0)
+                SetValue(((Control)sender).Tag, (DateTime)((DateTimePicker)sender).Value, false);
         }
+        // A text box writes only text the user changed, so leaving the empty box shown for targets
+        // that differ keeps their own values.
         void textBox_Leave(object sender, EventArgs e)
         {
-            if (internalCall == 0)
+            if (internalCall == 0 && ((TextBox)sender).Modified)
                 SetValue(((Control)sender).Tag, ((TextBox)sender).Text, false);
         }
         void expandableTextBox_Leave(object sender, EventArgs e)
         {
-            if (internalCall == 0)
+            if (internalCall == 0 && ((MiscControls.ExpandableTextBox)sender).Modified)
                 SetValue(((Control)sender).Tag, ((MiscControls.ExpandableTextBox)sender).Text, false);
         }
         void nulltextBox_Leave(object sender, EventArgs e)
         {
-            if (internalCall == 0)
+            if (internalCall == 0 && ((TextBox)sender).Modified)
             {
                 object tag = ((Control)sender).Tag;
                 object NewValue = ((TextBox)sender).Text;
@@ -650,7 +671,17 @@ namespace ObjectEditors
                 if (miFromString != null)
                 {
                     object[] parms = new object[] { NewValue };
-                    NewValue = miFromString.Invoke(null, parms);
+                    try
+                    {
+                        NewValue = miFromString.Invoke(null, parms);
+                    }
+                    catch (TargetInvocationException tie)
+                    {
+                        // Text that does not parse is reported, as a failed set is, and written
+                        // nowhere.
+                        MessageBox.Show(tie.InnerException.Message);
+                        return;
+                    }
                 }
                 SetValue(tag, NewValue, false);
             }
@@ -673,11 +704,11 @@ namespace ObjectEditors
             if (checkValue == null ? value == null : checkValue.Equals(value))
                 return;
 
-            // Only the first value seen for each member is kept, so Cancel restores the state
-            // before any edit.
+            // Only the first values seen for each member are kept, one for each target, so Cancel
+            // restores every target's own state before any edit.
             if (!originals.ContainsKey(tag))
             {
-                originals.Add(tag, checkValue);
+                originals.Add(tag, Array.ConvertAll(targets, item => GetValue(tag, item)));
             }
 
             PropertyInfo propertyInfo = tag as PropertyInfo;
@@ -737,17 +768,18 @@ namespace ObjectEditors
         }        
 
         /// <summary>
-        /// Writes every recorded original back to all targets, then refreshes the display.
+        /// Writes every recorded original back to its own target, then refreshes the display.
         /// </summary>
         internal void Cancel()
         {
-            foreach (KeyValuePair<object, object> kvp in originals)
+            foreach (KeyValuePair<object, object[]> kvp in originals)
             {
-                SetValue(kvp.Key, kvp.Value, false);
+                for (int index = 0; index != targets.Length; index++)
+                    SetValue(targets[index], kvp.Key, kvp.Value[index], false);
                 Populate();
             }
         }
-        Dictionary<object, object> originals = new Dictionary<object, object>();
+        Dictionary<object, object[]> originals = new Dictionary<object, object[]>();
 
         
         /// <summary>
