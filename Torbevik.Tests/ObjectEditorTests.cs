@@ -86,16 +86,16 @@ namespace Torbevik.Tests
                 Answer(DialogResult.OK);
                 box("Name").Select();
                 kept = samples[1].Name == "b" && samples[1].Flag;
-                box("Flag").Text = "False";
+                box("Flag").Text = "True";
                 box("Flag").Modified = true;
                 box("Flag").Select();
                 box("Name").Select();
-                set = !samples[1].Flag;
+                set = samples[0].Flag;
                 Find<Button>(several).Single(button => button.Text == "Cancel").PerformClick();
             };
             Assert.Equal(DialogResult.Cancel, several.ShowDialog());
             Assert.True(kept && set);
-            Assert.True(samples[1].Flag);
+            Assert.Equal(new[] { false, true }, samples.Select(item => item.Flag));
             Assert.Equal(new[] { null, "b" }, samples.Select(item => item.Name));
 
             // An indexer is no member to edit.
