@@ -54,6 +54,16 @@ namespace Torbevik.Tests
             Assert.IsType<TwoPlayerGame>(display.GameSession);
             Assert.Equal(board, display.DisplayGamePosition.Board.GetBoardScript());
             Assert.Equal(bag, display.DisplayGamePosition.Bag.Total);
+
+            // Opened again while the game played on is browsed back to the same index.
+            game.CurrentGamePosition.ExecuteAction(new MaximumScorePlayer().GetAction(game.CurrentGamePosition));
+            display.GameSession = game;
+            display.InitialiseDisplayForNewGame();
+            Button previous = Find<Button>(display).Single(button => button.Text == "<");
+            typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(previous, new object[] { EventArgs.Empty });
+            Answer(dialog => FillIn(dialog, file, "Open"));
+            MenuItem(display, "&Open").PerformClick();
+            Assert.Equal(board, display.DisplayGamePosition.Board.GetBoardScript());
             display.Dispose();
             File.Delete(file);
             File.Delete(GameSession.Filename());
@@ -105,6 +115,21 @@ namespace Torbevik.Tests
             MenuItem(display, "&Settings").PerformClick();
             Assert.True(savedBeforeClosing);
             Assert.True(((ProgramSettings)Persistent.Load(ProgramSettings.Filename())).AlwaysShowValidMoves);
+            display.Dispose();
+
+            // With no game started an edit is applied too, and there is nothing to browse.
+            display = NewMainDisplay();
+            Program.Settings.ShowGamePromptAtStart = false;
+            display.Show();
+            Answer(dialog =>
+            {
+                FieldInfo field = typeof(ProgramSettings).GetField("AlwaysShowValidMoves");
+                Find<CheckBox>(dialog).Single(box => field.Equals(box.Tag)).Checked = true;
+                Find<Button>(dialog).Single(button => button.Text == "OK").PerformClick();
+            });
+            MenuItem(display, "&Settings").PerformClick();
+            Assert.True(Program.Settings.AlwaysShowValidMoves);
+            Assert.False(Find<GameBrowseControlSet>(display).Single().Visible);
             display.Dispose();
             File.Delete(ProgramSettings.Filename());
             File.Delete(GameSession.Filename());

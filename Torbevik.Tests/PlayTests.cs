@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Torbevik.Display;
 using Torbevik.GameLogic;
+using Torbevik.GameLogic.AIPlayers;
 using Xunit;
 
 namespace Torbevik.Tests
@@ -50,6 +51,14 @@ namespace Torbevik.Tests
             NewGameVsComputer(main);
             TwoPlayerGame game = (TwoPlayerGame)main.GameSession;
             Assert.NotNull(game.GetAIPlayer(1));
+            // A tile put out for exchange comes back when its letter is typed at the rack.
+            RackDisplay rack = main.UserPlayerRackDisplay;
+            string before = rack.Rack.ToString();
+            int letter = before.IndexOfAny("ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray());
+            rack.RightClicked(letter, 0);
+            Press(rack, before[letter]);
+            Assert.Equal(before, rack.Rack.ToString());
+            Assert.True(main.ExchangeDisplay.Empty());
             BoardMove play = BestTypeablePlay(main.ActualGamePosition);
 
             Type(main, play);
@@ -58,6 +67,20 @@ namespace Torbevik.Tests
 
             Assert.Equal(play.Score, main.ActualGamePosition.Scores(0));
             Assert.Equal(1, main.ActualGamePosition.History.Last(a => a is GameMove).PlayerNumber);
+
+            // A game set up while the computer searches, as after a long search, gets no move of
+            // the game before, and the computer still plays first there. The search reports back
+            // through the window's messages, so none of them run before the game is set up.
+            TwoPlayerGame next = new TwoPlayerGame(Program.Settings.RuleSettings, 1);
+            TwoPlayerGame.ExecuteNextMoves(main.Random, next.CurrentGamePosition);
+            next.SetAIPlayer(1, new MaximumScorePlayer());
+            Type(main, BestTypeablePlay(main.ActualGamePosition));
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(main.BoardDisplay, new object[] { new KeyPressEventArgs('\r') });
+            main.GameSession = next;
+            main.InitialiseDisplayForNewGame();
+            WaitFor(() => next.CurrentGamePosition.PlayerTurn == 0);
+            Assert.NotEqual(Tile.NoTile, next.CurrentGamePosition.Board.GetTile(7, 7));
             main.Close();
         }
 

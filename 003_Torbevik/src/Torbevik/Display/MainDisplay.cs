@@ -136,6 +136,13 @@ namespace Torbevik.Display
             if (ActualGamePosition != null)
                 showingMoveIndex = ActualGamePosition.History.Count - 1;
             InitialiseDisplayForGame();
+            // SelectedMoveChanged shows the game but fires only on a change, so a game opened at
+            // the index that the game before was shown at is shown here instead.
+            if (ActualGamePosition != null && showingMoveIndex != vsHistoryDisplay1.SelectedMove)
+            {
+                showingMoveIndex = vsHistoryDisplay1.SelectedMove;
+                UpdateFromGamePosition(ActualGamePosition);
+            }
         }
 
         public void InitialiseDisplayForGame()
@@ -228,9 +235,11 @@ namespace Torbevik.Display
             else
             {
                 HowToPlayControl.Visible = false;
-                // With no game, only the game history page remains.
+                // With no game, only the game history page remains, and there is nothing to
+                // browse.
                 tabControl.Clear();
                 tabControl.Add(vsHistoryPage);
+                gameBrowseControlSet1.Visible = false;
             }
             vsHistoryDisplay1.CanChangeSelection = true;
             // This is one past showingMoveIndex. With 4 actions, NewGame sets showingMoveIndex to
@@ -628,8 +637,8 @@ namespace Torbevik.Display
                 if (tabControl.GetPageState(validMovesPage) != PageState.Invisible)
                 {
                     BoardMove move = null;
-                    // The move is null when the index is past the end of the history.
-                    if (showingMoveIndex < ActualGamePosition.History.Count)
+                    // The move is null when the index is -1 or past the end of the history.
+                    if (showingMoveIndex != -1 && showingMoveIndex < ActualGamePosition.History.Count)
                         move = ActualGamePosition.History[showingMoveIndex] as BoardMove;
                     availableMovesDisplay1.Reset(move,
                         lastSetGamePosition, !ActualGamePosition.GameOver);
@@ -647,9 +656,17 @@ namespace Torbevik.Display
                     // The IsBusy check stops a second search from starting while one is still
                     // running.
                     if (currentAI != null && !aiThinkingBackgroundWorker.IsBusy)
+                    {
+                        aiThinkingGame = tpGame;
+                        aiThinkingHistoryCount = tpGame.CurrentGamePosition.History.Count;
                         aiThinkingBackgroundWorker.RunWorkerAsync();
+                    }
                 }
         }
+
+        // The game and the length of its history that the running AI search was started for.
+        private TwoPlayerGame aiThinkingGame;
+        private int aiThinkingHistoryCount;
 
         private void InvalidatePlayControls()
         {
@@ -833,12 +850,12 @@ namespace Torbevik.Display
         }
 
         /// <summary>
-        /// Runs on the worker thread. It only reads the session and returns the chosen action
-        /// through e.Result, so nothing here touches controls.
+        /// Runs on the worker thread. It only reads the game it was started for and returns the
+        /// chosen action through e.Result, so nothing here touches controls.
         /// </summary>
         private void aiThinkingBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            var game = (TwoPlayerGame)GameSession;
+            var game = aiThinkingGame;
             AIPlayer currentAI = game.GetAIPlayer(game.CurrentGamePosition.PlayerTurn);
             Action move = currentAI.GetAction(game.CurrentGamePosition);
             e.Result = move;
@@ -856,11 +873,17 @@ namespace Torbevik.Display
 
         /// <summary>
         /// BackgroundWorker raises this on the UI thread, so the AI move is applied like a user
-        /// submit. If DoWork threw, reading e.Result rethrows that error.
+        /// submit. If DoWork threw, reading e.Result rethrows that error. A move found for a game
+        /// or turn that has been replaced since is dropped, and the search starts again when the
+        /// AI is to move in the game shown.
         /// </summary>
         private void aiThinkingBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            TwoPlayerNext((Action)e.Result);
+            TwoPlayerGame tpGame = GameSession as TwoPlayerGame;
+            if (tpGame == aiThinkingGame && tpGame.CurrentGamePosition.History.Count == aiThinkingHistoryCount)
+                TwoPlayerNext((Action)e.Result);
+            else if (tpGame != null && tpGame.GetAIPlayer(tpGame.CurrentGamePosition.PlayerTurn) != null)
+                UpdateFromGamePosition(lastSetGamePosition);
         }
    }
 }
