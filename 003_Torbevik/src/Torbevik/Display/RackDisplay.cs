@@ -106,13 +106,12 @@ namespace Torbevik.Display
                 int i = Program.MainDisplay.ExchangeDisplay.Rack.FindTile(tile);
                 if (i != -1)
                 {
-                    i = Rack.FindTile(tile);
-                    if (i != -1)
+                    if (Rack.FindTile(Tile.PASS) != -1)
                     {
                         GridDisplaySquare exchangeSquare = Program.MainDisplay.ExchangeDisplay.GetSquare(i, 0);
 
-                        // The exchange slot is cleared at the index found in this rack, so both
-                        // racks are assumed to line up by position.
+                        // The tile goes into this rack's first gap, and the exchange slot it was
+                        // found in is cleared.
                         if (ReplaceTile(Tile.PASS, tile))
                         {
                             Program.MainDisplay.ExchangeDisplay.SetTile(Tile.PASS, i);
