@@ -89,6 +89,10 @@ namespace FancyColorDialog
             point1 = new Point(rect.Width - 11, 4);
             point2 = new Point(rect.Width - 11, rect.Height - 5);
             g.DrawLine(penLight, point1, point2);
+            brushContent.Dispose();
+            penBlack.Dispose();
+            penDark.Dispose();
+            penLight.Dispose();
         }
     }
 }

@@ -440,6 +440,7 @@ namespace Torbevik.Display
 						BlankAsk blankAsk = new BlankAsk();
 						blankAsk.ShowDialog();
 						newTile = Tiles.BlankVersion(blankAsk.GetCode());
+						blankAsk.Dispose();
 					}
 
 					SetTile(newTile, x - 1, y - 1);
@@ -456,8 +457,9 @@ namespace Torbevik.Display
 		protected override void GridDropFinal(int originalX, int originalY, GridDisplay other, GridDisplaySquare originalSquare, Tile replacementTile)
 		{
 			// If it's the bag, the replacementTile will be Tile.Empty.  But we've already dealt with that in the
-			// TileDroppedOntoGrid command.
-			if (replacementTile != Tile.Nothing || replacementTile != Tile.Empty)
+			// TileDroppedOntoGrid command; the play is still worked out again, as the bag may have taken the tile
+			// out of the draw. Tile.Nothing, a refused drop, is never written to the board.
+			if (replacementTile != Tile.Nothing)
 			{
 				SetTile(replacementTile, originalX - 1, originalY - 1);
 				Program.MainDisplay.CurrentMoveDisplay.CalculatePlay();

@@ -59,14 +59,16 @@ namespace Torbevik.Display.Special
 
 		internal string WriteGif()
 		{
-            Bitmap	bp = new Bitmap(this.Width, this.Height);
-			// The picture is exactly the control's current size.
-			this.DrawToBitmap(bp, new Rectangle(0,0,this.Width, this.Height));
-			string	path = square.ToString();
-			// The name is a relative path, so the file goes to the current working directory and
-			// replaces any file of that name; the caller gets the name back without ".gif".
-			bp.Save(path + ".gif", ImageFormat.Gif);
-			return path;
+            using (Bitmap	bp = new Bitmap(this.Width, this.Height))
+			{
+				// The picture is exactly the control's current size.
+				this.DrawToBitmap(bp, new Rectangle(0,0,this.Width, this.Height));
+				string	path = square.ToString();
+				// The name is a relative path, so the file goes to the current working directory and
+				// replaces any file of that name; the caller gets the name back without ".gif".
+				bp.Save(path + ".gif", ImageFormat.Gif);
+				return path;
+			}
 		}
 
 		/// <summary> 
