@@ -57,6 +57,9 @@ namespace Torbevik.Tests
                 main.SubmitMove(false);
             }
             Assert.Contains(page.Parent, tabs.TabPages.Cast<Control>());
+            // The ended game takes no more moves, by the button or by Enter at the exchange rack.
+            Assert.False(main.CurrentMoveDisplay.SubmitButtonEnabled());
+            Invoke(main.ExchangeDisplay, "OnKeyPress", new KeyPressEventArgs('\r'));
             WaitFor(() => list.Items.Count == plays);
             list.Items[0].Selected = true;
             Assert.NotEqual(main.ActualGamePosition.Board.GetBoardScript(), main.DisplayGamePosition.Board.GetBoardScript());

@@ -85,6 +85,20 @@ namespace Torbevik.Tests
         }
 
         [Fact]
+        public void TwoPlayersAtTheKeyboardPlayTheirOwnTurns()
+        {
+            MainDisplay main = StartProgram();
+            // No computer player, and the second player starts: Enter submits that player's pass.
+            main.GameSession = new TwoPlayerGame(Program.Settings.RuleSettings, 1);
+            TwoPlayerGame.ExecuteNextMoves(main.Random, main.ActualGamePosition);
+            main.InitialiseDisplayForNewGame();
+            Press(main.BoardDisplay, '\r');
+            Assert.Equal(1, main.ActualGamePosition.History.Last(a => a is Pass).PlayerNumber);
+            Assert.Equal(0, main.ActualGamePosition.PlayerTurn);
+            main.Close();
+        }
+
+        [Fact]
         public void RecreateModeTakesTypedTilesFromTheBag()
         {
             MainDisplay main = StartProgram();

@@ -131,16 +131,16 @@ namespace Torbevik.Display
                     }
                     else
                     {
-                        // Submit is allowed only when viewing the latest position:
-                        // showingMoveIndex must be at least the last history index, e.g. 5 with 6
-                        // history entries.
-                        submitButton.Enabled = canSubmit && (Program.MainDisplay.showingMoveIndex >= Program.MainDisplay.ActualGamePosition.History.Count - 1);
+                        // Submit is allowed only when viewing the latest position of a game still
+                        // going: showingMoveIndex must be at least the last history index, e.g. 5
+                        // with 6 history entries.
+                        submitButton.Enabled = canSubmit && !Program.MainDisplay.ActualGamePosition.GameOver && (Program.MainDisplay.showingMoveIndex >= Program.MainDisplay.ActualGamePosition.History.Count - 1);
                     }
                     
                 }
                 else
                 {
-                    submitButton.Enabled = canSubmit && (Program.MainDisplay.showingMoveIndex >= Program.MainDisplay.ActualGamePosition.History.Count - 1);
+                    submitButton.Enabled = canSubmit && !Program.MainDisplay.ActualGamePosition.GameOver && (Program.MainDisplay.showingMoveIndex >= Program.MainDisplay.ActualGamePosition.History.Count - 1);
                 }
                 BoardMove bm = action as BoardMove;
                 if (bm != null)

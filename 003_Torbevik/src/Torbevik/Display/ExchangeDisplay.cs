@@ -85,10 +85,12 @@ namespace Torbevik.Display
 
         protected override void GridDisplay_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Enter submits the move instead of being read as a tile letter.
+            // Enter submits the move, as the Submit button would, instead of being read as a tile
+            // letter.
             if (e.KeyChar == '\r')
             {
-                Program.MainDisplay.SubmitMove(true);
+                if (Program.MainDisplay.CurrentMoveDisplay.SubmitButtonEnabled())
+                    Program.MainDisplay.SubmitMove(true);
                 return;
             }
 

@@ -497,11 +497,14 @@ namespace Torbevik.Display
             return rackDisplay2;
         }
         /// <summary>
-        /// The user is identified by which rack is enabled. The result is -1 when neither rack is
+        /// The user is identified by which rack is enabled; of two enabled racks, as two players at
+        /// the keyboard have, the one of the player to move. The result is -1 when neither rack is
         /// enabled.
         /// </summary>
         public int UserPlayer()
         {
+            if (ActualGamePosition != null && RackDisplay(ActualGamePosition.PlayerTurn).Enabled)
+                return ActualGamePosition.PlayerTurn;
             RackDisplay rackDisplay = RackDisplay(0);
             if (rackDisplay.Enabled)
                 return 0;
