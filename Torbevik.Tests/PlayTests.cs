@@ -80,7 +80,7 @@ namespace Torbevik.Tests
             main.GameSession = next;
             main.InitialiseDisplayForNewGame();
             WaitFor(() => next.CurrentGamePosition.PlayerTurn == 0);
-            Assert.NotEqual(Tile.NoTile, next.CurrentGamePosition.Board.GetTile(7, 7));
+            Assert.Equal(1, next.CurrentGamePosition.History.Single(a => a is GameMove).PlayerNumber);
             main.Close();
         }
 
@@ -201,6 +201,8 @@ namespace Torbevik.Tests
             Program.Settings = new ProgramSettings();
             Program.Settings.ShowGamePromptAtStart = false;
             MainDisplay main = new MainDisplay();
+            // A fixed seed, so each run draws the same racks and has a typeable play.
+            typeof(MainDisplay).GetField("random", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, new System.Random(1));
             main.Show();
             Application.DoEvents();
             return main;
