@@ -135,8 +135,7 @@ namespace Torbevik.GameLogic.DictServices
 					return 0 ;	
 				}
 
-				var sub = XCombs(array[i], from.array[i]) ;
-				retV *= sub ;
+				retV *= XCombs(array[i], from.array[i]) ;
 			}
 			return (int)retV ;
 		}

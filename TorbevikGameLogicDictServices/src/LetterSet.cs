@@ -22,11 +22,9 @@ namespace Torbevik.GameLogic.DictServices
         /// wildcard.
         /// </summary>
         public LetterSet(string word) : base(LetterSet.NumberValidCodes) {
-            int letter;
             foreach (char c in word)
             {
-                letter = ToCode(c);
-                Add(letter);
+                Add(ToCode(c));
             }
         }
 

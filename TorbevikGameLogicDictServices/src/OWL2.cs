@@ -7,7 +7,7 @@ namespace Torbevik.GameLogic.DictServices
     /// </summary>
     public class OWL2 : Dictionary
     {
-        internal new static uint[] _array = null;
+        internal static uint[] _array = null;
 
         static OWL2()
         {

@@ -7,7 +7,7 @@ namespace Torbevik.GameLogic.DictServices
     /// </summary>
     public class Sowpods : Dictionary
     {
-        internal new static uint[] _array = null;
+        internal static uint[] _array = null;
 
         static Sowpods()
         {
