@@ -64,7 +64,7 @@ namespace Torbevik.GameLogic.DictServices
 			
 			// Only codes 0 to 25 are real letters; the special tile codes are looked up through
 			// Frequency instead.
-			for (int code=0;code < 26; code++)
+			for (int code=0;code < LetterSet.NumberLetters; code++)
 			{
 				if (!node.HuntLetter(code))
 				{
@@ -80,16 +80,16 @@ namespace Torbevik.GameLogic.DictServices
 					soFar.Append(LetterSet.ToChar(code)) ;
 				}
 				/// otherwise if we have a blank tile use it
-				else if (letters.Frequency((int)Node.SpecialLetter.Vowel) > 0)
+				else if (letters.Frequency((int)Node.SpecialLetter.SingleWildcard) > 0)
 				{
-					thisUse = (int)Node.SpecialLetter.Vowel ;
+					thisUse = (int)Node.SpecialLetter.SingleWildcard ;
 					soFar.Append(LetterSet.ToChar(code, 'a')) ;
 
 				}
 				/// otherwise if we have a wildcard tile use it
-				else if (letters.Frequency((int)Node.SpecialLetter.Consonant) > 0)
+				else if (letters.Frequency((int)Node.SpecialLetter.AnyWildcard) > 0)
 				{
-					thisUse = (int)Node.SpecialLetter.Consonant ;
+					thisUse = (int)Node.SpecialLetter.AnyWildcard ;
 					soFar.Append(LetterSet.ToChar(code, 'a')) ; 
 				}
 
@@ -102,7 +102,7 @@ namespace Torbevik.GameLogic.DictServices
 				/// unless we chose the wildcard tile, remove the tile from the set;
 				/// the wildcard tile is left alone, since we might
 				/// use it again for a different letter
-				if (thisUse != (int)Node.SpecialLetter.Consonant)
+				if (thisUse != (int)Node.SpecialLetter.AnyWildcard)
 				{
 					letters.Remove(thisUse) ;
 				}
@@ -110,7 +110,7 @@ namespace Torbevik.GameLogic.DictServices
 				/// if this is a word within the length limits, and we are
 				/// building words or have nothing more left to try,
 				/// then return this word
-				if ( (buildMode || letters.Empty || ((letters.Frequency((int)Node.SpecialLetter.Consonant) > 0) && (letters.Total == 1)) ) &&
+				if ( (buildMode || letters.Empty || ((letters.Frequency((int)Node.SpecialLetter.AnyWildcard) > 0) && (letters.Total == 1)) ) &&
 				    (node.IsWord()) && (soFar.Length >= minLetters) && (soFar.Length <= maxLetters))
 				{
 					yield return soFar.ToString() ;
@@ -137,7 +137,7 @@ namespace Torbevik.GameLogic.DictServices
 				
 				/// now that we are done trying this letter,
 				/// put it back in the set if we really used it
-				if (thisUse != (int)Node.SpecialLetter.Consonant)
+				if (thisUse != (int)Node.SpecialLetter.AnyWildcard)
 				{
 					letters.Add(thisUse) ;
 				}
@@ -183,35 +183,35 @@ namespace Torbevik.GameLogic.DictServices
 			int code = LetterSet.ToCode(word[inString]);
 			
 			// if this is a dummy character, then we aren't actually going to do any real checking
-			if (code == (int)Node.SpecialLetter.Vowel)
+			if (code == (int)Node.SpecialLetter.SingleWildcard)
 			{
-				var _word = new StringBuilder(word) ;
+				var expanded = new StringBuilder(word) ;
 				
-				for (int i=0;i<26;i++)
+				for (int i=0;i<LetterSet.NumberLetters;i++)
 				{
 					// Written as lower case so the letters that came from wildcards can be told
 					// apart in the result.
-					_word[inString] = (char)('a' + (LetterSet.ToChar(i) - 'A')) ;
+					expanded[inString] = (char)('a' + (LetterSet.ToChar(i) - 'A')) ;
 
-					foreach (var match in Matches(_word.ToString(), inString, (Node)node.Clone()))
+					foreach (var match in Matches(expanded.ToString(), inString, (Node)node.Clone()))
 						yield return match ;
 
 				}
 				yield break ;
 
 			}
-			if (code == (int)Node.SpecialLetter.Consonant)
+			if (code == (int)Node.SpecialLetter.AnyWildcard)
 			{
-				var _word = new StringBuilder(word) ;
+				var expanded = new StringBuilder(word) ;
 				// Inserting a letter keeps the wildcard after it, so the same wildcard can stand
 				// for more letters.
-				_word.Insert(inString, "_") ;
+				expanded.Insert(inString, "_") ;
 
-				for (int i=0;i<26;i++)
+				for (int i=0;i<LetterSet.NumberLetters;i++)
 				{
-					_word[inString] = (char)('a' + i) ;
+					expanded[inString] = (char)('a' + i) ;
 
-					foreach (var match in Matches(_word.ToString(), inString, (Node)node.Clone()))
+					foreach (var match in Matches(expanded.ToString(), inString, (Node)node.Clone()))
 						yield return match ;
 
 				}
@@ -219,10 +219,10 @@ namespace Torbevik.GameLogic.DictServices
 				/// if this is a dummy character, then we also need to match with it removed
 				if (inString != word.Length - 1)
 				{
-					var _word2 = new StringBuilder(word) ;
-					_word2.Remove(inString, 1) ;
+					var withoutWildcard = new StringBuilder(word) ;
+					withoutWildcard.Remove(inString, 1) ;
 
-					foreach (var match in Matches(_word2.ToString(), inString, (Node)node.Clone()))
+					foreach (var match in Matches(withoutWildcard.ToString(), inString, (Node)node.Clone()))
 						yield return match ;
 				}
 				yield break ;
@@ -238,13 +238,13 @@ namespace Torbevik.GameLogic.DictServices
 			/// because otherwise you have to scan the set of letters
 			/// and compare, and we don't have the original object.
 			/// this is time saving though
-			var _word3 = word.TrimEnd( LetterSet.ToChar((int)Node.SpecialLetter.Consonant)) ;
+			var trimmed = word.TrimEnd( LetterSet.ToChar((int)Node.SpecialLetter.AnyWildcard)) ;
 			
 			// A word is only given out when this position is the last real letter once trailing
 			// wildcards are cut off.
-			if ((inString == _word3.Length-1) && (node.IsWord()))
+			if ((inString == trimmed.Length-1) && (node.IsWord()))
 			{
-				yield return _word3 ;
+				yield return trimmed ;
 			}
 
 			if ((inString != word.Length - 1) && (node.DownTreeHere()))

@@ -12,10 +12,10 @@ namespace Torbevik.GameLogic.DictServices
         uint[] array;
 
         /// <summary>
-        /// The wildcard codes of LetterSet: Vowel stands for any one letter ('?'), Consonant for
-        /// any number of letters ('*').
+        /// The wildcard codes of LetterSet: SingleWildcard stands for any one letter ('?'),
+        /// AnyWildcard for any number of letters ('*').
         /// </summary>
-        public enum SpecialLetter { Vowel = LetterSet.SingleWildcard, Consonant = LetterSet.AnyWildcard }
+        public enum SpecialLetter { SingleWildcard = LetterSet.SingleWildcard, AnyWildcard = LetterSet.AnyWildcard }
 
         public Boolean DownTreeHere()
         {
@@ -63,8 +63,7 @@ namespace Torbevik.GameLogic.DictServices
         /// </summary>
         public Object Clone()
         {
-            Node newNode = (Node) MemberwiseClone();
-            return (newNode);
+            return MemberwiseClone();
         }
     }
 }
