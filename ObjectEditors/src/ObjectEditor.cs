@@ -279,7 +279,7 @@ namespace ObjectEditors
                     // through to the later blocks.
                     numericUpDown.Minimum = decimal.MinValue;
                     numericUpDown.Maximum = decimal.MaxValue;
-                    numericUpDown.Value = (decimal)(float)d;
+                    numericUpDown.Value = (decimal)d;
 
                     numericUpDown.DecimalPlaces = 2;
 
@@ -297,7 +297,7 @@ namespace ObjectEditors
                     NumericUpDown numericUpDown = new NumericUpDown();
                     numericUpDown.Minimum = decimal.MinValue;
                     numericUpDown.Maximum = decimal.MaxValue;
-                    numericUpDown.Value = (decimal)(double)d;
+                    numericUpDown.Value = (decimal)d;
 
                     numericUpDown.DecimalPlaces = 2;
 
@@ -315,7 +315,7 @@ namespace ObjectEditors
                     NumericUpDown numericUpDown = new NumericUpDown();
                     numericUpDown.Minimum = decimal.MinValue;
                     numericUpDown.Maximum = decimal.MaxValue;
-                    numericUpDown.Value = (decimal)(int)d;
+                    numericUpDown.Value = d;
 
                     numericUpDown.Width = 55;
 
@@ -643,7 +643,7 @@ namespace ObjectEditors
         void picker_Leave(object sender, EventArgs e)
         {
             if (internalCall == 0)
-                SetValue(((Control)sender).Tag, (DateTime)((DateTimePicker)sender).Value, false);
+                SetValue(((Control)sender).Tag, ((DateTimePicker)sender).Value, false);
         }
         // A text box writes only text the user changed, so leaving the empty box shown for targets
         // that differ keeps their own values.
