@@ -352,8 +352,7 @@ namespace ObjectEditors
                 enor = dict.Values.GetEnumerator();
             }
             else {
-                System.Collections.IEnumerable enumerable = target as System.Collections.IEnumerable;
-                enor = enumerable.GetEnumerator();
+                enor = target.GetEnumerator();
             }
             return enor;
         }
