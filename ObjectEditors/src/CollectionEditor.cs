@@ -279,8 +279,8 @@ namespace ObjectEditors
                                 // SubItems and rowText have the same count here, because both come
                                 // from propertiesUsed for the current columnsSetUpForType, which
                                 // is why indexing rowText[j] stays in range.
-                                foreach (ListViewItem.ListViewSubItem x in listViewItem.SubItems) {
-                                    if (!x.Text.Equals(rowText[j])) {
+                                foreach (ListViewItem.ListViewSubItem subItem in listViewItem.SubItems) {
+                                    if (!subItem.Text.Equals(rowText[j])) {
                                         textChanged = true;
                                         break;
                                     }

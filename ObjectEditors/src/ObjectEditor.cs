@@ -664,10 +664,10 @@ namespace ObjectEditors
                 object tag = ((Control)sender).Tag;
                 object NewValue = ((TextBox)sender).Text;
                 // If the text can be parsed then translate it to the correct type
-                Type[] which = new Type[] { typeof(string) };
+                Type[] parameterTypes = new Type[] { typeof(string) };
                 // Types with a static Parse(string) get the text converted. Otherwise the string
                 // is written as it stands.
-                MethodInfo miFromString = GetType(tag).GetMethod("Parse", which);
+                MethodInfo miFromString = GetType(tag).GetMethod("Parse", parameterTypes);
                 if (miFromString != null)
                 {
                     object[] parms = new object[] { NewValue };
