@@ -438,35 +438,35 @@ namespace Torbevik.Display
 				// The clip rectangle is grown by a pixel each way so borders shared with
 				// neighbouring squares are repainted. It is then clamped to valid columns and
 				// rows; the heading gives -1 and clamps to 0.
-				int clip0x = GridX(pe.ClipRectangle.Left - 1);
-				if (clip0x < 0)
-					clip0x = 0;
-				else if (clip0x > NumX)
-					clip0x = NumX - 1;
-				int clip1x = GridX(pe.ClipRectangle.Right + 1);
-				if (clip1x < 0)
-					clip1x = 0;
-				else if (clip1x >= NumX)
-					clip1x = NumX - 1;
+				int firstColumn = GridX(pe.ClipRectangle.Left - 1);
+				if (firstColumn < 0)
+					firstColumn = 0;
+				else if (firstColumn > NumX)
+					firstColumn = NumX - 1;
+				int lastColumn = GridX(pe.ClipRectangle.Right + 1);
+				if (lastColumn < 0)
+					lastColumn = 0;
+				else if (lastColumn >= NumX)
+					lastColumn = NumX - 1;
 
-				int clip0y = GridY(pe.ClipRectangle.Top - 1);
-				if (clip0y < 0)
-					clip0y = 0;
-				else if (clip0y >= NumY)
-					clip0y = NumY - 1;
-				int clip1y = GridY(pe.ClipRectangle.Bottom + 1);
-				if (clip1y < 0)
-					clip1y = 0;
-				else if (clip1y >= NumY)
-					clip1y = NumY - 1;
+				int firstRow = GridY(pe.ClipRectangle.Top - 1);
+				if (firstRow < 0)
+					firstRow = 0;
+				else if (firstRow >= NumY)
+					firstRow = NumY - 1;
+				int lastRow = GridY(pe.ClipRectangle.Bottom + 1);
+				if (lastRow < 0)
+					lastRow = 0;
+				else if (lastRow >= NumY)
+					lastRow = NumY - 1;
 
 				// One extra column and row hold the right and bottom edges. Index 0 is a cell's
 				// top edge and index 1 its left edge. A strength of zero (the default) means no
 				// line.
-				LineToDraw[,,] lineToDraw = new LineToDraw[clip1x - clip0x + 2, clip1y - clip0y + 2, 2];
-				for (int y = clip0y; y <= clip1y; ++y)
+				LineToDraw[,,] lineToDraw = new LineToDraw[lastColumn - firstColumn + 2, lastRow - firstRow + 2, 2];
+				for (int y = firstRow; y <= lastRow; ++y)
 				{
-					for (int x = clip0x; x <= clip1x; ++x)
+					for (int x = firstColumn; x <= lastColumn; ++x)
 					{
 						GridDisplaySquare square = GetSquare(x, y);
 						Pen borderPen = null;
@@ -517,15 +517,15 @@ namespace Torbevik.Display
 									(RectangleF)tileRect, 
 									format);
 
-								StringFormat format2 = new StringFormat();
-								format2.Alignment = StringAlignment.Far;
-								format2.LineAlignment = StringAlignment.Far;
+								StringFormat valueFormat = new StringFormat();
+								valueFormat.Alignment = StringAlignment.Far;
+								valueFormat.LineAlignment = StringAlignment.Far;
 								if (square.tileInGrid.tileCode <= Tile.LAST_LETTER)
 								{
 									int value = Rules.Value(square.tileInGrid.tileCode);
-									graphics.DrawString(value.ToString(), valueFont, letterBrush, tileRect, format2);
+									graphics.DrawString(value.ToString(), valueFont, letterBrush, tileRect, valueFormat);
 								}
-								format2.Dispose();
+								valueFormat.Dispose();
 							}
 							else
 							{
@@ -586,49 +586,49 @@ namespace Torbevik.Display
 								// 172, grey 190 scores 110.
 								toDraw.strength = 300 - borderPen.Color.R;
 
-								if (lineToDraw[x - clip0x, y - clip0y, 0].strength < toDraw.strength)
-									lineToDraw[x - clip0x, y - clip0y, 0] = toDraw;
-								if (lineToDraw[x - clip0x, y - clip0y, 1].strength < toDraw.strength)
-									lineToDraw[x - clip0x, y - clip0y, 1] = toDraw;
-								if (lineToDraw[x - clip0x, y - clip0y + 1, 0].strength < toDraw.strength)
-									lineToDraw[x - clip0x, y - clip0y + 1, 0] = toDraw;
-								if (lineToDraw[x - clip0x + 1, y - clip0y, 1].strength < toDraw.strength)
-									lineToDraw[x - clip0x + 1, y - clip0y, 1] = toDraw;
+								if (lineToDraw[x - firstColumn, y - firstRow, 0].strength < toDraw.strength)
+									lineToDraw[x - firstColumn, y - firstRow, 0] = toDraw;
+								if (lineToDraw[x - firstColumn, y - firstRow, 1].strength < toDraw.strength)
+									lineToDraw[x - firstColumn, y - firstRow, 1] = toDraw;
+								if (lineToDraw[x - firstColumn, y - firstRow + 1, 0].strength < toDraw.strength)
+									lineToDraw[x - firstColumn, y - firstRow + 1, 0] = toDraw;
+								if (lineToDraw[x - firstColumn + 1, y - firstRow, 1].strength < toDraw.strength)
+									lineToDraw[x - firstColumn + 1, y - firstRow, 1] = toDraw;
 							}
 						}
 					}
 				}
 				// Lines are drawn after all fills so no fill covers them. The stronger of two
 				// meeting lines owns the corner pixel, and the weaker starts one pixel further on.
-				for (int y = clip0y; y <= clip1y + 1; ++y)
+				for (int y = firstRow; y <= lastRow + 1; ++y)
 				{
 					int top = (Height - (int)HeadingHeight - 1) * y / NumY + (int)HeadingHeight;
 					int bottom = (Height - (int)HeadingHeight - 1) * (y + 1) / NumY + (int)HeadingHeight;
 					LineToDraw highestSoFarRight = new LineToDraw();
-					for (int x = clip0x; x <= clip1x + 1; ++x)
+					for (int x = firstColumn; x <= lastColumn + 1; ++x)
 					{
 						int left = (Width - 1) * x / NumX;
 						int right = (Width - 1) * (x + 1) / NumX;
-						LineToDraw line = lineToDraw[x - clip0x, y - clip0y, 0];
-						if (line.strength != 0)
+						LineToDraw topLine = lineToDraw[x - firstColumn, y - firstRow, 0];
+						if (topLine.strength != 0)
 						{
 							Point leftTop;
-							if (highestSoFarRight.strength < line.strength)
+							if (highestSoFarRight.strength < topLine.strength)
 								leftTop = new Point(left, top);
 							else
 								leftTop = new Point(left + 1, top);
-							graphics.DrawLine(line.pen, leftTop, new Point(right, top));
+							graphics.DrawLine(topLine.pen, leftTop, new Point(right, top));
 						}
-						highestSoFarRight = line;
-						LineToDraw line2 = lineToDraw[x - clip0x, y - clip0y, 1];
-						if (line2.strength != 0)
+						highestSoFarRight = topLine;
+						LineToDraw leftLine = lineToDraw[x - firstColumn, y - firstRow, 1];
+						if (leftLine.strength != 0)
 						{
 							Point topLeft;
-							if (y == clip0y || lineToDraw[x - clip0x, y - clip0y - 1, 1].strength < line2.strength)
+							if (y == firstRow || lineToDraw[x - firstColumn, y - firstRow - 1, 1].strength < leftLine.strength)
 								topLeft = new Point(left, top);
 							else
 								topLeft = new Point(left, top + 1);
-							graphics.DrawLine(line2.pen, topLeft, new Point(left, bottom));
+							graphics.DrawLine(leftLine.pen, topLeft, new Point(left, bottom));
 						}
 					}
 				}
