@@ -25,10 +25,8 @@ namespace Torbevik.Display
 				// Keeps the heading in the same proportion to the height as at design size. With
 				// NumY 10 the default height is 283; at Height 566 the heading is 22 / 283 * 566 =
 				// 44.
-				Size defaultSize = DefaultSize;
-				float heightPropOfWidth = ((float)defaultHeadingHeight) / defaultSize.Height;
-				float scaledImageHeight = heightPropOfWidth * Height;
-				return scaledImageHeight;
+				float headingPropOfHeight = ((float)defaultHeadingHeight) / DefaultSize.Height;
+				return headingPropOfHeight * Height;
 			}
 		}
 
@@ -52,8 +50,7 @@ namespace Torbevik.Display
 			int right = (Width - 1) * (x + 1) / NumX;
 			int top = (Height - (int)HeadingHeight - 1) * y / NumY + (int)HeadingHeight;
 			int bottom = (Height - (int)HeadingHeight - 1) * (y + 1) / NumY + (int)HeadingHeight;
-			Rectangle square = new Rectangle(left, top, right - left, bottom - top);
-			return square;
+			return new Rectangle(left, top, right - left, bottom - top);
 		}
 
 		/// <summary>
