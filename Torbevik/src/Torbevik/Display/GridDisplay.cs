@@ -409,7 +409,7 @@ namespace Torbevik.Display
 
 			// Fonts scale to the smaller of the square's width and height so text fits both.
 			float tileSizeX = Width / NumX;
-			float tileSizeY = (float)((float)Height - HeadingHeight) / (float)NumY;
+			float tileSizeY = (Height - HeadingHeight) / NumY;
 			float tileSize = Math.Min(tileSizeX, tileSizeY);
 
 			Brush brushThreeTimesWord = new SolidBrush(VisualSettings.threeTimesWordColour);
@@ -511,7 +511,7 @@ namespace Torbevik.Display
 								graphics.DrawString("" + Torbevik.GameLogic.Tiles.TileToAscii(square.tileInGrid.tileCode), 
 									(square.tileInGrid.tileCode > Tile.LAST_LETTER && square.tileInGrid.tileCode <= Tile.LAST_BLANK) ? letterFont : tileFont, 
 									letterBrush, 
-									(RectangleF)tileRect, 
+									tileRect, 
 									format);
 
 								StringFormat valueFormat = new StringFormat();
@@ -573,7 +573,7 @@ namespace Torbevik.Display
 										throw new Exception("Data error");
 								}
 								if (indicator != null && indicator != "")
-									graphics.DrawString(indicator, indicatorFont, Brushes.Purple, (RectangleF)tileRect, format);
+									graphics.DrawString(indicator, indicatorFont, Brushes.Purple, tileRect, format);
 							}
 							if (borderPen != null)
 							{
@@ -635,7 +635,7 @@ namespace Torbevik.Display
 					if (pe.ClipRectangle.Top <= HeadingHeight)
 					{
 						string text = Heading;
-						Font headingFont = new Font("Arial", (float)HeadingHeight * 0.6f, FontStyle.Bold, GraphicsUnit.Pixel);
+						Font headingFont = new Font("Arial", HeadingHeight * 0.6f, FontStyle.Bold, GraphicsUnit.Pixel);
 						int TabExtraWidth = 10;
 						int TabBackSlope = 8;
 						int headingWidth = (int)graphics.MeasureString(text, headingFont).Width + TabExtraWidth;
@@ -657,7 +657,7 @@ namespace Torbevik.Display
 						format.Alignment = StringAlignment.Near;
 						format.LineAlignment = StringAlignment.Center;
 						using (Brush textBrush = new SolidBrush(Focused ? TabFocusedTextColour : TabUnfocusedTextColour))
-							graphics.DrawString(text, headingFont, textBrush, (RectangleF)textRectangle, format);
+							graphics.DrawString(text, headingFont, textBrush, textRectangle, format);
 						headingFont.Dispose();
 					}
 				}
