@@ -73,7 +73,7 @@ namespace Torbevik.Display
         public override int NumX
         {
             // The rack is drawn as a single row of seven slots.
-            get { return 7; }
+            get { return Rules.RackSize; }
         }
 
         public override int NumY
@@ -100,9 +100,7 @@ namespace Torbevik.Display
             }
             else
             {
-                GridDisplaySquare square = TileDisplaySquare(tile, !this.Enabled || ReadOnly);
-                
-                return square;
+                return TileDisplaySquare(tile, !this.Enabled || ReadOnly);
             }
         }
 
