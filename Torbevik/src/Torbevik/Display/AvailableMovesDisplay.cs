@@ -265,10 +265,10 @@ namespace Torbevik.Display
             // Averages use "0.##", so 37 over 3 iterations shows as "12.33".
             if (availableMoveInList.iterations > 0)
             {
-                availableMoveInList.listViewItem.SubItems[1].Text = (((float)availableMoveInList.totalEquity) / (float)availableMoveInList.iterations).ToString("0.##");
+                availableMoveInList.listViewItem.SubItems[1].Text = ((float)availableMoveInList.totalEquity / availableMoveInList.iterations).ToString("0.##");
                 availableMoveInList.listViewItem.SubItems[2].Text = availableMoveInList.iterations.ToString();
-                availableMoveInList.listViewItem.SubItems[3].Text = (((float)availableMoveInList.totalPlayerScoreChange) / (float)availableMoveInList.iterations).ToString("0.##");
-                availableMoveInList.listViewItem.SubItems[4].Text = (((float)availableMoveInList.totalOpponentScoreChange) / (float)availableMoveInList.iterations).ToString("0.##");
+                availableMoveInList.listViewItem.SubItems[3].Text = ((float)availableMoveInList.totalPlayerScoreChange / availableMoveInList.iterations).ToString("0.##");
+                availableMoveInList.listViewItem.SubItems[4].Text = ((float)availableMoveInList.totalOpponentScoreChange / availableMoveInList.iterations).ToString("0.##");
             }
         }
 
@@ -294,8 +294,7 @@ namespace Torbevik.Display
                     wordsPlayedSB.Append(" ");
                 wordsPlayedSB.Append(wordsByFrequency[i2]);
             }
-            var stringWords = wordsPlayedSB.ToString();
-            return stringWords;
+            return wordsPlayedSB.ToString();
         }
 
         /// <summary>
@@ -304,10 +303,10 @@ namespace Torbevik.Display
         /// </summary>
         private void AddMoveToList(GameMove gameMove, bool userAdded)
         {
-            if (addedToList.ContainsKey(((Action)gameMove).ToStringAndLeave()))
+            if (addedToList.ContainsKey(gameMove.ToStringAndLeave()))
                 return;
             var availableMoveInList = new AvailableMoveInList();
-            availableMoveInList.positionRating = ((Action)gameMove).Score;
+            availableMoveInList.positionRating = gameMove.Score;
             availableMoveInList.gameMove = gameMove;
             availableMoveInList.userAdded = userAdded;
             if (userAdded)
@@ -328,10 +327,10 @@ namespace Torbevik.Display
             availableMoveInList.listViewItem = new ListViewItem(strArray);
             if (userAdded)
                 availableMoveInList.listViewItem.ForeColor = Color.Red;
-            availableMoveInList.listViewItem.Tag = (object)availableMoveInList;
+            availableMoveInList.listViewItem.Tag = availableMoveInList;
             AvailableMovesDisplay.UpdateListViewItem(availableMoveInList);
             this.moveList.Items.Add(availableMoveInList.listViewItem);
-            this.addedToList.Add(((Action)availableMoveInList.gameMove).ToStringAndLeave(), 0);
+            this.addedToList.Add(availableMoveInList.gameMove.ToStringAndLeave(), 0);
             // Only user additions re-sort here. AddValid sorts once after its whole batch.
             if (userAdded)
                 this.SortList();
