@@ -123,20 +123,20 @@ namespace Torbevik.Display
         {
             var lastListUpdate = DateTime.Now;
             SimulateArguments args = (SimulateArguments)e.Argument;
-            GamePositionWithoutHistory position2 = (GamePositionWithoutHistory)args.position.Clone();
+            GamePositionWithoutHistory simulationPosition = (GamePositionWithoutHistory)args.position.Clone();
             var random = new Random();
             // The opponent's rack tiles go back into the bag and their slots become Tile.Blank2,
             // so each random draw decides what the opponent holds. Slots already holding Blank1 or
             // Blank2 are left alone. With an empty bag the rack is kept as it is.
-            if (position2.Bag.Total > 0)
+            if (simulationPosition.Bag.Total > 0)
             {
-                var whatWillOpponentDraw = position2.Rack(1 - position2.PlayerTurn);
+                var whatWillOpponentDraw = simulationPosition.Rack(1 - simulationPosition.PlayerTurn);
                 for (int i = 0; i != Rules.RackSize; i++)
                 {
                     var tile = whatWillOpponentDraw.GetTile(i);
                     if (tile != Tile.Blank1 && tile != Tile.Blank2)
                     {
-                        position2.Bag.Add((int)tile);
+                        simulationPosition.Bag.Add((int)tile);
                         whatWillOpponentDraw.SetTile(Tile.Blank2, i);
                     }
                 }
@@ -157,7 +157,7 @@ namespace Torbevik.Display
                 }
                 if (lowestIterationMove != null)
                 {
-                    SimulateMoveInList(position2, random, lowestIterationMove, simulateBackgroundWorker);
+                    SimulateMoveInList(simulationPosition, random, lowestIterationMove, simulateBackgroundWorker);
                 }
                 // Invoke blocks this thread until the UI thread has refreshed the list. Refreshes
                 // are throttled to one every 400 ms at most.
@@ -181,16 +181,16 @@ namespace Torbevik.Display
         /// were 7 and the bag held 20 tiles, passes would run at 0, 7 and 14, giving 3 iterations.
         /// An empty bag still gets one pass, because this is a do-while.
         /// </summary>
-        private static void SimulateMoveInList(GamePositionWithoutHistory position2, Random random, AvailableMoveInList availableMoveInList,
+        private static void SimulateMoveInList(GamePositionWithoutHistory simulationPosition, Random random, AvailableMoveInList availableMoveInList,
             BackgroundWorker backgroundWorker)
         {
             int drawn = 0;
-            int number = random.Next();
+            int seed = random.Next();
             do
             {
-                var newGamePosition = (GamePositionWithoutHistory)position2.Clone();
+                var newGamePosition = (GamePositionWithoutHistory)simulationPosition.Clone();
                 // The draw is for the player who did not make the move being simulated.
-                var draw = newGamePosition.RandomDraw(1 - availableMoveInList.gameMove.PlayerNumber, new Random(number), drawn);
+                var draw = newGamePosition.RandomDraw(1 - availableMoveInList.gameMove.PlayerNumber, new Random(seed), drawn);
                 newGamePosition.ExecuteAction(draw);
                 int playerScoreChange;
                 int opponentScoreChange;
@@ -201,44 +201,44 @@ namespace Torbevik.Display
                 drawn += Rules.RackSize;
                 if (backgroundWorker.CancellationPending)
                     break;
-            } while (drawn < position2.Bag.Total);
+            } while (drawn < simulationPosition.Bag.Total);
         }
 
         /// <summary>
-        /// Mutates position2, so callers pass a clone. ply counts full rounds: ply 2 plays up to 4
+        /// Mutates simulationPosition, so callers pass a clone. ply counts full rounds: ply 2 plays up to 4
         /// more moves, and both sides pick with MaximumScorePlayer. It returns the change in the
         /// mover's score lead. For example, a lead of 100-90 (10) that ends at 150-120 (30) returns
         /// 20.
         /// </summary>
-        private static int Simulate(Random random, GamePositionWithoutHistory position2, Action simulateAction, int ply,
+        private static int Simulate(Random random, GamePositionWithoutHistory simulationPosition, Action simulateAction, int ply,
             out int playerScoreChange, out int opponentScoreChange)
         {
             var dictionary = Program.MainDisplay.GameSession.CurrentGamePosition.RuleSettings.Dictionary;
-            int opponentInitialScore = position2.Scores(1 - simulateAction.PlayerNumber);
-            int scoreDifferential = (position2.Scores(simulateAction.PlayerNumber) - opponentInitialScore);
-            position2.ExecuteAction(simulateAction);
-            TwoPlayerGame.ExecuteNextMoves(random, position2);
+            int opponentInitialScore = simulationPosition.Scores(1 - simulateAction.PlayerNumber);
+            int scoreDifferential = (simulationPosition.Scores(simulateAction.PlayerNumber) - opponentInitialScore);
+            simulationPosition.ExecuteAction(simulateAction);
+            TwoPlayerGame.ExecuteNextMoves(random, simulationPosition);
             // Taken after the move is executed, so the player's change leaves out the move's own
             // points. The opponent's change is measured from before the move.
-            int initialPlayerScore = position2.Scores(simulateAction.PlayerNumber);
+            int initialPlayerScore = simulationPosition.Scores(simulateAction.PlayerNumber);
             var winningStrategy = new MaximumScorePlayer();
             // A game that ends early stops the loop, and the scores are taken as they stand.
             for (int i = 0; i < ply * 2; i++)
             {
-                if (position2.GameOver)
+                if (simulationPosition.GameOver)
                     break;
                 var gameMoves = new List<GameMove>();
-                foreach (GameMove gameMove in position2.GetValidMoves())
+                foreach (GameMove gameMove in simulationPosition.GetValidMoves())
                     gameMoves.Add(gameMove);
-                var selectedMove = winningStrategy.SelectMove(position2, gameMoves);
-                position2.ExecuteAction(selectedMove);
-                TwoPlayerGame.ExecuteNextMoves(random, position2);
+                var selectedMove = winningStrategy.SelectMove(simulationPosition, gameMoves);
+                simulationPosition.ExecuteAction(selectedMove);
+                TwoPlayerGame.ExecuteNextMoves(random, simulationPosition);
             }
-            int finalPlayerScore = position2.Scores(simulateAction.PlayerNumber);
-            int finalOpponentScore = position2.Scores(1 - simulateAction.PlayerNumber);
+            int finalPlayerScore = simulationPosition.Scores(simulateAction.PlayerNumber);
+            int finalOpponentScore = simulationPosition.Scores(1 - simulateAction.PlayerNumber);
             playerScoreChange = (finalPlayerScore - initialPlayerScore);
             opponentScoreChange = finalOpponentScore - opponentInitialScore;
-            return (position2.Scores(simulateAction.PlayerNumber) - position2.Scores(1 - simulateAction.PlayerNumber) - scoreDifferential);
+            return (simulationPosition.Scores(simulateAction.PlayerNumber) - simulationPosition.Scores(1 - simulateAction.PlayerNumber) - scoreDifferential);
         }
 
         private void UpdateSimulationList(List<AvailableMoveInList> simulating)
@@ -281,18 +281,18 @@ namespace Torbevik.Display
             var wordsPlayedSB = new StringBuilder();
             var wordsByFrequency = new KeyValuePair<int, string>[list.Count];
             int i = 0;
-            foreach (var key in list)
+            foreach (var pair in list)
             {
-                wordsByFrequency[i] = new KeyValuePair<int, string>(key.Value, key.Key);
+                wordsByFrequency[i] = new KeyValuePair<int, string>(pair.Value, pair.Key);
                 i++;
             }
             Array.Sort(wordsByFrequency, new AvailableMovesDisplay.WordFrequencyComparer());
-            int numberToPlay2 = Math.Min(numberToPlay, wordsByFrequency.Length);
-            for (int i2 = 0; i2 < numberToPlay2; i2++)
+            int shownCount = Math.Min(numberToPlay, wordsByFrequency.Length);
+            for (int j = 0; j < shownCount; j++)
             {
-                if (i2 != 0)
+                if (j != 0)
                     wordsPlayedSB.Append(" ");
-                wordsPlayedSB.Append(wordsByFrequency[i2]);
+                wordsPlayedSB.Append(wordsByFrequency[j]);
             }
             return wordsPlayedSB.ToString();
         }
@@ -316,7 +316,7 @@ namespace Torbevik.Display
                 availableMoveInList.positionRating += this.userSupplement;
                 this.userSupplement *= 0.9f;
             }
-            string[] strArray = new string[5]
+            string[] columnTexts = new string[5]
             {
               availableMoveInList.ToString(),
               "",
@@ -324,7 +324,7 @@ namespace Torbevik.Display
               "",
               ""
             };
-            availableMoveInList.listViewItem = new ListViewItem(strArray);
+            availableMoveInList.listViewItem = new ListViewItem(columnTexts);
             if (userAdded)
                 availableMoveInList.listViewItem.ForeColor = Color.Red;
             availableMoveInList.listViewItem.Tag = availableMoveInList;
@@ -384,10 +384,10 @@ namespace Torbevik.Display
             // chosen one is applied to the board.
             if (moveList.SelectedItems.Count == 1)
             {
-                GameMove val = ((AvailableMoveInList)moveList.SelectedItems[0].Tag).gameMove;
+                GameMove move = ((AvailableMoveInList)moveList.SelectedItems[0].Tag).gameMove;
                 Program.MainDisplay.CancelMove();
-                Program.MainDisplay.ApplyMoveToBoard(val);
-                Program.MainDisplay.CurrentMoveDisplay.Action = val;
+                Program.MainDisplay.ApplyMoveToBoard(move);
+                Program.MainDisplay.CurrentMoveDisplay.Action = move;
                 Program.MainDisplay.CurrentMoveDisplay.CalculatePlay();
             }
         }
