@@ -257,9 +257,9 @@ namespace Torbevik.Display
         /// <summary>
         /// 0 selects the first rack's buttons, and any other value selects the second rack's.
         /// </summary>
-        public void SetRackExtraButtonsVisible(int button, bool visible)
+        public void SetRackExtraButtonsVisible(int playerNumber, bool visible)
         {
-            if (button == 0)
+            if (playerNumber == 0)
             {
                 shuffleButton1.Visible = visible;
                 sortButton1.Visible = visible;
@@ -388,9 +388,9 @@ namespace Torbevik.Display
                     gameSession = (GameSession)Persistent.Load(opendia.FileName);
                     InitialiseDisplayForNewGame();
                 }
-                catch (Exception exax)
+                catch (Exception exc)
                 {
-                    MessageBox.Show(exax.Message, "The file could not be loaded");
+                    MessageBox.Show(exc.Message, "The file could not be loaded");
                 }
             }
         }
