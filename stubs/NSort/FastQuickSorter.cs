@@ -66,18 +66,18 @@ namespace NSort
         /// by the hybrid algorithm above.
         /// </summary>
         /// <param name="list">Unsorted list of comparable objects</param>
-        /// <param name="lo0">(i)starting point, e.g 0</param>
-        /// <param name="hi0">(ii) upper bound depending upon algorithm</param>
-        internal void InsertionSort(IList list, int lo0, int hi0)
+        /// <param name="lo">(i)starting point, e.g 0</param>
+        /// <param name="hi">(ii) upper bound depending upon algorithm</param>
+        internal void InsertionSort(IList list, int lo, int hi)
         {
-            for (int i = lo0 + 1; i <= hi0; ++i)
+            for (int i = lo + 1; i <= hi; ++i)
             {
                 int j;
                 object t = list[i];
 
                 // Shifts larger elements right one step at a time, then drops the saved element
                 // into the gap.
-                for (j = i; (j > lo0) && (Comparer.Compare(list[j - 1], t) > 0); --j)
+                for (j = i; (j > lo) && (Comparer.Compare(list[j - 1], t) > 0); --j)
                 {
                     Swapper.Set(list, j, j - 1);
                 }
