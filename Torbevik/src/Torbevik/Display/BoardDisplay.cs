@@ -113,7 +113,7 @@ namespace Torbevik.Display
 					// An AnyTile slot on the rack stands for an unknown tile, so it may take the
 					// typed letter only while the bag still has one, which is then taken from the
 					// bag.
-					if (((FrequencySet)Program.MainDisplay.DisplayGamePosition.Bag).Frequency((int)tile) > 0)
+					if (Program.MainDisplay.DisplayGamePosition.Bag.Frequency((int)tile) > 0)
 					{
 						if (Program.MainDisplay.UserPlayerRackDisplay.ReplaceTile(Tile.AnyTile, Tile.Empty))
 						{
@@ -135,7 +135,7 @@ namespace Torbevik.Display
 						return;
 					}
 
-					if (((FrequencySet) Program.MainDisplay.DisplayGamePosition.Bag).Frequency((int) Tile.BlankTile) > 0)
+					if (Program.MainDisplay.DisplayGamePosition.Bag.Frequency((int) Tile.BlankTile) > 0)
 					{
 						if (Program.MainDisplay.UserPlayerRackDisplay.ReplaceTile(Tile.AnyTile, Tile.Empty))
 						{

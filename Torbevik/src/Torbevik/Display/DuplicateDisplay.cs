@@ -51,7 +51,7 @@ namespace Torbevik.Display
             List<WordAndScore> newWordsScores;
             // Scoring fills newWordsScores with every word the play would form. One unknown word
             // discards the whole attempt without recording it.
-            Program.MainDisplay.ActualGamePosition.Score((Action)boardMove, out newWordsScores);
+            Program.MainDisplay.ActualGamePosition.Score(boardMove, out newWordsScores);
 
             // If any invalid words then do not add to list
             foreach (WordAndScore wordAndScore in newWordsScores)
@@ -376,7 +376,7 @@ namespace Torbevik.Display
                     // This is a whole percentage with the fraction dropped. A best found of 45
                     // against 60 gives 75, and 59 against 60 gives 98. If bestUserMove is set,
                     // bestActualMove was set from it above.
-                    percent = (int)(100 * bestUserMove.Score / bestActualMove.Score);
+                    percent = 100 * bestUserMove.Score / bestActualMove.Score;
                 }
 
                 yourBestPercent.Text = percent.ToString("G7") + "%";

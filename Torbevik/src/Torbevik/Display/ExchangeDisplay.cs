@@ -156,7 +156,7 @@ namespace Torbevik.Display
             // 
             this.dragMessage.AutoSize = true;
             this.dragMessage.BackColor = System.Drawing.Color.Transparent;
-            this.dragMessage.Font = new System.Drawing.Font("Arial", (float)(10), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.dragMessage.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.dragMessage.Location = new System.Drawing.Point(5, 28);
             this.dragMessage.Name = "dragMessage";
             this.dragMessage.Size = new System.Drawing.Size(142, 13);
