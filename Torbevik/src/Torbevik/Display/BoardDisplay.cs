@@ -298,13 +298,11 @@ namespace Torbevik.Display
 					return (gridDisplaySquareA);
 				}
 
-				GridDisplaySquare gridDisplaySquareB = GridDisplay.TileDisplaySquare(board.GetTileInGrid(x - 1, y - 1), false);
-				return (gridDisplaySquareB);
+				return (GridDisplay.TileDisplaySquare(board.GetTileInGrid(x - 1, y - 1), false));
 			}
 
 			
-			GridDisplaySquare gridDisplaySquareC = GetMarginSquare(x, y);
-			return (gridDisplaySquareC);
+			return (GetMarginSquare(x, y));
 
 		}
 
@@ -327,8 +325,7 @@ namespace Torbevik.Display
 			else if (x == 0)
 			{
 				// Row labels are letters: display row 1 is "A" and row 15 is "O".
-				string str = "" + (char)('A' + y - 1);
-				gridDisplaySquareC.label = str;
+				gridDisplaySquareC.label = "" + (char)('A' + y - 1);
 			}
 			return gridDisplaySquareC;
 		}
@@ -691,8 +688,7 @@ namespace Torbevik.Display
 				return boardMove;
 			}
 
-			BoardMove boardMove2 = FindMove(0, 1);
-			return boardMove2;
+			return FindMove(0, 1);
 		}
 
 		/// <summary>

@@ -59,7 +59,6 @@ namespace Torbevik.Display
 
         protected override Tile TileDroppedOntoGrid(int x, int y, float proportionX, float proportionY, GridDisplay original, GridDisplaySquare originalSquare)
         {
-            Tile tile = this.Rack.GetTile(x);
             if (original == Program.MainDisplay.BagDisplay)
             {
                 // A tile dragged straight from the bag needs a free rack slot; one empty rack slot
@@ -100,7 +99,6 @@ namespace Torbevik.Display
                 int x = Program.MainDisplay.UserPlayerRackDisplay.Rack.FindTile(t);
                 if (x != -1)
                 {
-                    GridDisplaySquare square = Program.MainDisplay.UserPlayerRackDisplay.GetSquare(x, 0);
                     // The tile leaves the user's rack only after this area accepted it.
                     if (base.ReplaceTile(Tile.notAnEmptySquare, t))
                     {

@@ -108,8 +108,6 @@ namespace Torbevik.Display
                 {
                     if (Rack.FindTile(Tile.PASS) != -1)
                     {
-                        GridDisplaySquare exchangeSquare = Program.MainDisplay.ExchangeDisplay.GetSquare(i, 0);
-
                         // The tile goes into this rack's first gap, and the exchange slot it was
                         // found in is cleared.
                         if (ReplaceTile(Tile.PASS, tile))
@@ -125,7 +123,6 @@ namespace Torbevik.Display
 
         protected override Tile TileDroppedOntoGrid(int x, int y, float proportionX, float proportionY, GridDisplay original, GridDisplaySquare originalSquare)
         {
-            Tile modifiedTile = Rack.GetTile(x);
             // Start value larger than any rack distance, so the first draw placeholder found
             // always wins.
             int damagedX = int.MaxValue; // some big number
