@@ -275,27 +275,27 @@ namespace Torbevik.Display
 				if (tile == Tile.Empty)
 				{
 					rule = Rules.GetGridSquareRule(x - 1, y - 1);
-					GridDisplaySquare gridDisplaySquareA = new GridDisplaySquare();
-					gridDisplaySquareA.rule = rule;
-					gridDisplaySquareA.greyed = false;
-					gridDisplaySquareA.label = null;
+					GridDisplaySquare square = new GridDisplaySquare();
+					square.rule = rule;
+					square.greyed = false;
+					square.label = null;
 					// An empty square is drawn as Nothing, with its bonus rule taken from the
 					// board cell.
-					gridDisplaySquareA.tileInGrid.playedTileCode = PlayedTileCode.NewlyPlayed;
-					gridDisplaySquareA.tileInGrid.tileCode = Tile.Nothing;
+					square.tileInGrid.playedTileCode = PlayedTileCode.NewlyPlayed;
+					square.tileInGrid.tileCode = Tile.Nothing;
 					if (x == indicatorX && y == indicatorY)
 					{
 						if (indicatorRight)
 						{
-							gridDisplaySquareA.indicatorMode = IndicatorMode.Right;
+							square.indicatorMode = IndicatorMode.Right;
 						}
 						else
 						{
-							gridDisplaySquareA.indicatorMode = IndicatorMode.Down;
+							square.indicatorMode = IndicatorMode.Down;
 						}
-						return (gridDisplaySquareA);
+						return (square);
 					}
-					return (gridDisplaySquareA);
+					return (square);
 				}
 
 				return (GridDisplay.TileDisplaySquare(board.GetTileInGrid(x - 1, y - 1), false));
@@ -308,26 +308,26 @@ namespace Torbevik.Display
 
 		internal static GridDisplaySquare GetMarginSquare(int x, int y)
 		{
-			GridDisplaySquare gridDisplaySquareC = new GridDisplaySquare();
-			gridDisplaySquareC.rule = GridSquareRule.None;
-			gridDisplaySquareC.greyed = false;
-			gridDisplaySquareC.label = null;
-			gridDisplaySquareC.tileInGrid.playedTileCode = PlayedTileCode.NewlyPlayed;
-			gridDisplaySquareC.tileInGrid.tileCode = Tile.Nothing;
+			GridDisplaySquare square = new GridDisplaySquare();
+			square.rule = GridSquareRule.None;
+			square.greyed = false;
+			square.label = null;
+			square.tileInGrid.playedTileCode = PlayedTileCode.NewlyPlayed;
+			square.tileInGrid.tileCode = Tile.Nothing;
 			if (x == 0 && y == 0)
 			{
-				gridDisplaySquareC.label = "";
+				square.label = "";
 			}
 			else if (y == 0)
 			{
-				gridDisplaySquareC.label = x.ToString();
+				square.label = x.ToString();
 			}
 			else if (x == 0)
 			{
 				// Row labels are letters: display row 1 is "A" and row 15 is "O".
-				gridDisplaySquareC.label = "" + (char)('A' + y - 1);
+				square.label = "" + (char)('A' + y - 1);
 			}
-			return gridDisplaySquareC;
+			return square;
 		}
 
 		protected override bool GridDragStarted(int x, int y)

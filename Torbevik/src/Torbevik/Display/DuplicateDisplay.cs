@@ -108,22 +108,22 @@ namespace Torbevik.Display
                 }
             }
 
-            BoardMoveInList m2 = new BoardMoveInList();
-            m2.positionRating = boardMove.Score;
-            m2.boardMove = boardMove;
-            m2.userAdded = userAdded;
+            BoardMoveInList moveInList = new BoardMoveInList();
+            moveInList.positionRating = boardMove.Score;
+            moveInList.boardMove = boardMove;
+            moveInList.userAdded = userAdded;
 
             if (userAdded)
             {
                 // give the solution found by the player a slight edge so they can
                 // see where their solution has been placed in the hierarchy
-                m2.positionRating += userSupplement;
+                moveInList.positionRating += userSupplement;
                 // Each player entry gets a shrinking edge so that among equal scores the earlier
                 // entry ranks higher. The first gets +0.9, the second +0.81 and the third +0.729.
                 userSupplement *= 0.9f;
 
                 userMoves.Add(boardMove);
-                allMoves.Add(m2);
+                allMoves.Add(moveInList);
 
                 if (bestUserMove == null || boardMove.Score > bestUserMove.Score)
                 {
@@ -139,7 +139,7 @@ namespace Torbevik.Display
                 {
                     if (i == 0)
                     {
-                        listBox1.Items.Insert(i, m2);
+                        listBox1.Items.Insert(i, moveInList);
                         break;
                     }
                     else if (boardMove.Score > ((BoardMoveInList)listBox1.Items[i - 1]).boardMove.Score)
@@ -147,7 +147,7 @@ namespace Torbevik.Display
                     }
                     else
                     {
-                        listBox1.Items.Insert(i, m2);
+                        listBox1.Items.Insert(i, moveInList);
                         break;
                     }
                 }
@@ -160,7 +160,7 @@ namespace Torbevik.Display
                     bestActualMove = boardMove;
                     theBest.Text = "Best available : " + boardMove.ToString();
                 }
-                allMoves.Add(m2);
+                allMoves.Add(moveInList);
             }
             return -1;
         }
@@ -346,14 +346,14 @@ namespace Torbevik.Display
                 {
                     StringBuilder sb = new StringBuilder("ERROR - Moves not found: ");
                     // The separator goes before every name but the first.
-                    bool firstTime = false;
+                    bool notFirst = false;
                     foreach (BoardMove m in userMoves)
                     {
-                        if (firstTime)
+                        if (notFirst)
                         {
                             sb.Append(", ");
                         }
-                        firstTime = true;
+                        notFirst = true;
                         sb.Append(m.ToString());
                     }
                     MessageBox.Show(sb.ToString());

@@ -125,7 +125,7 @@ namespace Torbevik.Display
         {
             // Start value larger than any rack distance, so the first draw placeholder found
             // always wins.
-            int damagedX = int.MaxValue; // some big number
+            int nearestDistance = int.MaxValue; // some big number
 
             if (original == Program.MainDisplay.BagDisplay)
             {
@@ -138,9 +138,9 @@ namespace Torbevik.Display
                     if (tile == Tile.DRAW)
                     {
                         int dx = Math.Abs(x - count);
-                        if (dx < damagedX)
+                        if (dx < nearestDistance)
                         {
-                            damagedX = dx;
+                            nearestDistance = dx;
                             positionX = count;
                         }
                     }
