@@ -83,10 +83,10 @@ namespace FancyColorDialog
             Pen penDark = new Pen(SystemColors.ControlDark);
             Pen penLight = new Pen(SystemColors.ControlLightLight);
             // A dark line beside a light one forms an etched separator between swatch and arrow.
-            point1 = new Point(rect.Width - 12, 4);
+            point1 = new Point(rect.Width - 12, border);
             point2 = new Point(rect.Width - 12, rect.Height - 5);
             g.DrawLine(penDark, point1, point2);
-            point1 = new Point(rect.Width - 11, 4);
+            point1 = new Point(rect.Width - 11, border);
             point2 = new Point(rect.Width - 11, rect.Height - 5);
             g.DrawLine(penLight, point1, point2);
             brushContent.Dispose();
