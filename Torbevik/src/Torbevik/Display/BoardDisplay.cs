@@ -113,7 +113,7 @@ namespace Torbevik.Display
 					// An AnyTile slot on the rack stands for an unknown tile, so it may take the
 					// typed letter only while the bag still has one, which is then taken from the
 					// bag.
-					if (((FrequencySet)Program.MainDisplay.DisplayGamePosition.Bag).Frequency((int)tile) > 0)
+					if (Program.MainDisplay.DisplayGamePosition.Bag.Frequency((int)tile) > 0)
 					{
 						if (Program.MainDisplay.UserPlayerRackDisplay.ReplaceTile(Tile.AnyTile, Tile.Empty))
 						{
@@ -135,7 +135,7 @@ namespace Torbevik.Display
 						return;
 					}
 
-					if (((FrequencySet) Program.MainDisplay.DisplayGamePosition.Bag).Frequency((int) Tile.BlankTile) > 0)
+					if (Program.MainDisplay.DisplayGamePosition.Bag.Frequency((int) Tile.BlankTile) > 0)
 					{
 						if (Program.MainDisplay.UserPlayerRackDisplay.ReplaceTile(Tile.AnyTile, Tile.Empty))
 						{
@@ -275,62 +275,59 @@ namespace Torbevik.Display
 				if (tile == Tile.Empty)
 				{
 					rule = Rules.GetGridSquareRule(x - 1, y - 1);
-					GridDisplaySquare gridDisplaySquareA = new GridDisplaySquare();
-					gridDisplaySquareA.rule = rule;
-					gridDisplaySquareA.greyed = false;
-					gridDisplaySquareA.label = null;
+					GridDisplaySquare square = new GridDisplaySquare();
+					square.rule = rule;
+					square.greyed = false;
+					square.label = null;
 					// An empty square is drawn as Nothing, with its bonus rule taken from the
 					// board cell.
-					gridDisplaySquareA.tileInGrid.playedTileCode = PlayedTileCode.NewlyPlayed;
-					gridDisplaySquareA.tileInGrid.tileCode = Tile.Nothing;
+					square.tileInGrid.playedTileCode = PlayedTileCode.NewlyPlayed;
+					square.tileInGrid.tileCode = Tile.Nothing;
 					if (x == indicatorX && y == indicatorY)
 					{
 						if (indicatorRight)
 						{
-							gridDisplaySquareA.indicatorMode = IndicatorMode.Right;
+							square.indicatorMode = IndicatorMode.Right;
 						}
 						else
 						{
-							gridDisplaySquareA.indicatorMode = IndicatorMode.Down;
+							square.indicatorMode = IndicatorMode.Down;
 						}
-						return (gridDisplaySquareA);
+						return (square);
 					}
-					return (gridDisplaySquareA);
+					return (square);
 				}
 
-				GridDisplaySquare gridDisplaySquareB = GridDisplay.TileDisplaySquare(board.GetTileInGrid(x - 1, y - 1), false);
-				return (gridDisplaySquareB);
+				return (GridDisplay.TileDisplaySquare(board.GetTileInGrid(x - 1, y - 1), false));
 			}
 
 			
-			GridDisplaySquare gridDisplaySquareC = GetMarginSquare(x, y);
-			return (gridDisplaySquareC);
+			return (GetMarginSquare(x, y));
 
 		}
 
 		internal static GridDisplaySquare GetMarginSquare(int x, int y)
 		{
-			GridDisplaySquare gridDisplaySquareC = new GridDisplaySquare();
-			gridDisplaySquareC.rule = GridSquareRule.None;
-			gridDisplaySquareC.greyed = false;
-			gridDisplaySquareC.label = null;
-			gridDisplaySquareC.tileInGrid.playedTileCode = PlayedTileCode.NewlyPlayed;
-			gridDisplaySquareC.tileInGrid.tileCode = Tile.Nothing;
+			GridDisplaySquare square = new GridDisplaySquare();
+			square.rule = GridSquareRule.None;
+			square.greyed = false;
+			square.label = null;
+			square.tileInGrid.playedTileCode = PlayedTileCode.NewlyPlayed;
+			square.tileInGrid.tileCode = Tile.Nothing;
 			if (x == 0 && y == 0)
 			{
-				gridDisplaySquareC.label = "";
+				square.label = "";
 			}
 			else if (y == 0)
 			{
-				gridDisplaySquareC.label = x.ToString();
+				square.label = x.ToString();
 			}
 			else if (x == 0)
 			{
 				// Row labels are letters: display row 1 is "A" and row 15 is "O".
-				string str = "" + (char)('A' + y - 1);
-				gridDisplaySquareC.label = str;
+				square.label = "" + (char)('A' + y - 1);
 			}
-			return gridDisplaySquareC;
+			return square;
 		}
 
 		protected override bool GridDragStarted(int x, int y)
@@ -691,8 +688,7 @@ namespace Torbevik.Display
 				return boardMove;
 			}
 
-			BoardMove boardMove2 = FindMove(0, 1);
-			return boardMove2;
+			return FindMove(0, 1);
 		}
 
 		/// <summary>
