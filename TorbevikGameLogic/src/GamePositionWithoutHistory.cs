@@ -125,8 +125,6 @@ namespace Torbevik.GameLogic
                 int primaryWordScore = 0;
                 int tilesPlayed = 0;
 
-                int numberTilesInBag = bag.Total;
-
                 int xInc;
                 int yInc;
 

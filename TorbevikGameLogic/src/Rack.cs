@@ -111,9 +111,8 @@ namespace Torbevik.GameLogic
 		public object Clone()
 		{
 			Rack returnRack = (Rack)this.MemberwiseClone();
-			Array copyArray = currentPosition;
 			// Copies the slot array so the racks do not share slots.
-			returnRack.currentPosition = (Tile[])copyArray.Clone();
+			returnRack.currentPosition = (Tile[])currentPosition.Clone();
 			return returnRack;
 		}
 
@@ -132,9 +131,8 @@ namespace Torbevik.GameLogic
 
 		public void Sort()
 		{
-			Array copyArray = currentPosition;
-			// Sorts the live array in place; copyArray refers to the same array.
-			Array.Sort(copyArray);
+			// Sorts the live array in place.
+			Array.Sort(currentPosition);
 		}
 
 		public void Add(Tile tile)

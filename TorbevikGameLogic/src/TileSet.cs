@@ -37,10 +37,8 @@ namespace Torbevik.GameLogic
 
         public void AddString(string word)
         {
-            char c;
-            foreach (char c2 in word)
+            foreach (char c in word)
             {
-                c = c2;
                 Add((int)Tiles.AsciiToTile(c));
             }
         }
