@@ -471,7 +471,7 @@ namespace Torbevik.GameLogic
                         foreach (char drawTileAscii in drawTilesString)
                         {
                             Tile drawTile = Tiles.AsciiToTile(drawTileAscii);
-                            ((FrequencySet) bag).Remove((int) drawTile);
+                            bag.Remove((int) drawTile);
                             // Draws fill the UnknownTile placeholders that ApplyMoveToBoard left
                             // on the rack.
                             racks[action.PlayerNumber].ReplaceTile(Tile.UnknownTile, drawTile);
@@ -479,7 +479,7 @@ namespace Torbevik.GameLogic
                         // Exchanged tiles go back into the bag only after this draw, so they
                         // cannot be drawn straight back.
                         if (tilesToExchange != null)
-                            bag.Add((FrequencySet) tilesToExchange);
+                            bag.Add(tilesToExchange);
                         tilesToExchange = new TileSet();
                     }
                     else
@@ -944,7 +944,7 @@ namespace Torbevik.GameLogic
                 {
                     Tile drawTile = possibleRemainingBag.RandomTile(random);
                     randomDraw.DrawTiles.Add((int) drawTile);
-                    ((FrequencySet) possibleRemainingBag).Remove((int) drawTile);
+                    possibleRemainingBag.Remove((int) drawTile);
                 }
             }
             return randomDraw;
@@ -1355,7 +1355,7 @@ namespace Torbevik.GameLogic
                                         (secondaryWordData.scorePlusOne[asciiTile] - 1 + value * letterMultiplier);
                                     }
 
-                                    ((FrequencySet)newBoardMove.boardMove.Leave).Remove((int)tile);
+                                    newBoardMove.boardMove.Leave.Remove((int)tile);
                                     if (blankOption == 0)
                                         newBoardMove.buildingWordToPlay.Append(Tiles.TileToAscii((Tile)asciiTile));
                                     else

@@ -100,7 +100,7 @@ namespace Torbevik.GameLogic
 						int playersTurn = gamePosition.PlayerTurn;
 						int totalOfRack = 0;
 						// Only letters that are known tiles count toward the rack total.
-						string rackString = (string)gamePosition.Rack(playersTurn).TileSet.ToString().Clone();
+						string rackString = gamePosition.Rack(playersTurn).TileSet.ToString();
 						foreach (char val in rackString)
 						{
 							totalOfRack += Rules.Value(Tiles.AsciiToTile(val));
