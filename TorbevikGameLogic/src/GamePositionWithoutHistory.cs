@@ -857,8 +857,7 @@ namespace Torbevik.GameLogic
 
         public bool CanExchange
         {
-            // The threshold 7 is written directly here rather than taken from Rules.RackSize.
-            get { return bag.Total >= 7; }
+            get { return bag.Total >= Rules.RackSize; }
         }
 
         public int GetWinner()
@@ -1102,7 +1101,7 @@ namespace Torbevik.GameLogic
                                     // Letter indices 0 to 25 are tried when the rack holds that
                                     // letter or holds a blank (index 26), which can stand for any
                                     // letter.
-                                    if (playerTiles.Frequency(iPossibleTile) > 0 || playerTiles.Frequency(26) > 0)
+                                    if (playerTiles.Frequency(iPossibleTile) > 0 || playerTiles.Frequency((int)Tile.Blank) > 0)
                                     {
                                         if (node.HuntLetter(iPossibleTile) == true)
                                         {
@@ -1309,7 +1308,7 @@ namespace Torbevik.GameLogic
                     // A blank on the rack doubles the branching: option 0 plays the real letter
                     // from the rack, option 1 plays the blank as that letter. With no blank only
                     // option 0 is tried.
-                    if (buildingMove.boardMove.Leave.Frequency(26) == 0)
+                    if (buildingMove.boardMove.Leave.Frequency((int)Tile.Blank) == 0)
                         numberOfLetters = 1;
                     else
                         numberOfLetters = 2;
@@ -1333,7 +1332,7 @@ namespace Torbevik.GameLogic
                                     // Tile code 26 is the blank; its value comes from Rules.Value,
                                     // so the primary and cross scores use the blank's value, not
                                     // the letter's.
-                                    Tile tile = (Tile)((blankOption == 0) ? asciiTile : 26);
+                                    Tile tile = (blankOption == 0) ? (Tile)asciiTile : Tile.Blank;
 
                                     int value = Rules.Value(tile);
 

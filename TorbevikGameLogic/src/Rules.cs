@@ -71,12 +71,12 @@ namespace Torbevik.GameLogic
 			{
 				return GetGridSquareRule(y, x);
 			}
-			if (x > 7)
+			if (x > CentreSquare)
 			{
 				// Mirrors x across the centre column, e.g. x = 10 becomes 15 - 1 - 10 = 4.
 				return GetGridSquareRule(BoardSize - 1 - x, y);
 			}
-			if (y > 7)
+			if (y > CentreSquare)
 			{
 				return GetGridSquareRule(x, BoardSize - y - 1);
 			}

@@ -22,7 +22,7 @@ namespace Torbevik.GameLogic
                 for (int j = 0; j < Frequency(n); ++j)
                 {
                     // Blanks print as '?' so the string can be read back by AddString.
-                    if (n == 26)
+                    if (n == (int)Tile.Blank)
                     {
                         s.Append('?');
                     }
