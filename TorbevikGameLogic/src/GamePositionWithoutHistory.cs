@@ -983,7 +983,7 @@ namespace Torbevik.GameLogic
         /// returns true once it reaches (x,y) with the prefix in the tree, false if a letter is
         /// missing.
         /// </summary>
-        private bool ValidateSecondaryWord1(int dx, int dy, int x, int y, ref Node node)
+        private bool ValidateSecondaryWordBefore(int dx, int dy, int x, int y, ref Node node)
         {
             int xt = x;
             int yt = y;
@@ -1013,7 +1013,7 @@ namespace Torbevik.GameLogic
         /// Moves node forward through the tiles after (x,y). It returns true only if the whole run
         /// ends on a complete word, and false if the path leaves the tree.
         /// </summary>
-        private bool ValidateSecondaryWord2(int dx, int dy, int x, int y, ref Node node)
+        private bool ValidateSecondaryWordAfter(int dx, int dy, int x, int y, ref Node node)
         {
             Tile tile;
             do
@@ -1092,7 +1092,7 @@ namespace Torbevik.GameLogic
                             // This walks the dictionary through the tiles before the square; if
                             // that prefix is not in the tree, no letter can go here and
                             // numberThatScore stays 0.
-                            if (ValidateSecondaryWord1(dx, dy, xOuter, yOuter, ref node) == true)
+                            if (ValidateSecondaryWordBefore(dx, dy, xOuter, yOuter, ref node) == true)
                             {
                                 // for each possible letter (i.e. those that we have or we have a blank)
                              
@@ -1121,11 +1121,11 @@ namespace Torbevik.GameLogic
                                             }
                                             else
                                             {
-                                                // The node is cloned because ValidateSecondaryWord2
+                                                // The node is cloned because ValidateSecondaryWordAfter
                                                 // advances it by ref, and the next letter must start
                                                 // from the same prefix.
-                                                Node node1 = (Node)node.Clone();
-                                                if (ValidateSecondaryWord2(dx, dy, xOuter, yOuter, ref node1))
+                                                Node nodeAfter = (Node)node.Clone();
+                                                if (ValidateSecondaryWordAfter(dx, dy, xOuter, yOuter, ref nodeAfter))
                                                 {
                                                     int score = ScoreSecondaryWord(dx, dy, xOuter, yOuter);
                                                     secondaryWordData.scorePlusOne[iPossibleTile] = score + 1;
