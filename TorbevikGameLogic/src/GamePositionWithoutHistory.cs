@@ -1069,11 +1069,11 @@ namespace Torbevik.GameLogic
             // each line, so every square is visited once.
             int xs = 0;
             int ys = 0;
-            for (int a = 0; a < Rules.BoardSize; a++)
+            for (int row = 0; row < Rules.BoardSize; row++)
             {
                 int xOuter = xs;
                 int yOuter = ys;
-                for (int ap = 0; ap < Rules.BoardSize; ap++)
+                for (int column = 0; column < Rules.BoardSize; column++)
                 {
                     Tile tile = board.GetTile(xOuter, yOuter);
                     SecondaryWordData secondaryWordData = new SecondaryWordData();
@@ -1304,35 +1304,35 @@ namespace Torbevik.GameLogic
                     // a letter (i.e. b;;ly and bl_ _ly would be totally different sets of words if there is a blank
                     // on the board that someone is forcing out there!
 
-                    int numberOfLetters;
+                    int numberOfOptions;
                     // A blank on the rack doubles the branching: option 0 plays the real letter
                     // from the rack, option 1 plays the blank as that letter. With no blank only
                     // option 0 is tried.
                     if (buildingMove.boardMove.Leave.Frequency((int)Tile.Blank) == 0)
-                        numberOfLetters = 1;
+                        numberOfOptions = 1;
                     else
-                        numberOfLetters = 2;
+                        numberOfOptions = 2;
 
 
-                    for (int asciiTile = 0; asciiTile < 26; asciiTile++)
+                    for (int letter = 0; letter < 26; letter++)
                     {
                         // scorePlusOne holds score + 1 so that 0 can mean "this letter does not
                         // make a valid cross word"; a square with no cross word accepts any letter
                         // the dictionary allows.
-                        if ((secondaryWordData.wouldFormWord == false || secondaryWordData.scorePlusOne[asciiTile] > 0) &&
-                             buildingMove.node.HuntLetter(asciiTile) == true)
+                        if ((secondaryWordData.wouldFormWord == false || secondaryWordData.scorePlusOne[letter] > 0) &&
+                             buildingMove.node.HuntLetter(letter) == true)
                         {
-                            for (int blankOption = 0; blankOption < numberOfLetters; blankOption++)
+                            for (int blankOption = 0; blankOption < numberOfOptions; blankOption++)
                             {
                                 // Option 1 is always tried when there are two options, because the
                                 // blank can stand for any letter whether or not that letter is on
                                 // the rack.
-                                if (blankOption == 1 || buildingMove.boardMove.Leave.Frequency(asciiTile) > 0)
+                                if (blankOption == 1 || buildingMove.boardMove.Leave.Frequency(letter) > 0)
                                 {
                                     // Tile code 26 is the blank; its value comes from Rules.Value,
                                     // so the primary and cross scores use the blank's value, not
                                     // the letter's.
-                                    Tile tile = (blankOption == 0) ? (Tile)asciiTile : Tile.Blank;
+                                    Tile tile = (blankOption == 0) ? (Tile)letter : Tile.Blank;
 
                                     int value = Rules.Value(tile);
 
@@ -1351,14 +1351,14 @@ namespace Torbevik.GameLogic
                                         // 6) = 22.
                                         newBoardMove.secondaryWordScores +=
                                         wordMultiplier *
-                                        (secondaryWordData.scorePlusOne[asciiTile] - 1 + value * letterMultiplier);
+                                        (secondaryWordData.scorePlusOne[letter] - 1 + value * letterMultiplier);
                                     }
 
                                     newBoardMove.boardMove.Leave.Remove((int)tile);
                                     if (blankOption == 0)
-                                        newBoardMove.buildingWordToPlay.Append(Tiles.TileToAscii((Tile)asciiTile));
+                                        newBoardMove.buildingWordToPlay.Append(Tiles.TileToAscii((Tile)letter));
                                     else
-                                        newBoardMove.buildingWordToPlay.Append(Tiles.TileToAscii(Tiles.BlankVersion((Tile)asciiTile)));
+                                        newBoardMove.buildingWordToPlay.Append(Tiles.TileToAscii(Tiles.BlankVersion((Tile)letter)));
 
                                     // A move is yielded only when it touches the centre or another
                                     // tile, ends on a dictionary word, is followed by an empty or
