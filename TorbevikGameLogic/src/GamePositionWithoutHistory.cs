@@ -125,8 +125,6 @@ namespace Torbevik.GameLogic
                 int primaryWordScore = 0;
                 int tilesPlayed = 0;
 
-                int numberTilesInBag = bag.Total;
-
                 int xInc;
                 int yInc;
 
@@ -473,7 +471,7 @@ namespace Torbevik.GameLogic
                         foreach (char drawTileAscii in drawTilesString)
                         {
                             Tile drawTile = Tiles.AsciiToTile(drawTileAscii);
-                            ((FrequencySet) bag).Remove((int) drawTile);
+                            bag.Remove((int) drawTile);
                             // Draws fill the UnknownTile placeholders that ApplyMoveToBoard left
                             // on the rack.
                             racks[action.PlayerNumber].ReplaceTile(Tile.UnknownTile, drawTile);
@@ -481,7 +479,7 @@ namespace Torbevik.GameLogic
                         // Exchanged tiles go back into the bag only after this draw, so they
                         // cannot be drawn straight back.
                         if (tilesToExchange != null)
-                            bag.Add((FrequencySet) tilesToExchange);
+                            bag.Add(tilesToExchange);
                         tilesToExchange = new TileSet();
                     }
                     else
@@ -859,8 +857,7 @@ namespace Torbevik.GameLogic
 
         public bool CanExchange
         {
-            // The threshold 7 is written directly here rather than taken from Rules.RackSize.
-            get { return bag.Total >= 7; }
+            get { return bag.Total >= Rules.RackSize; }
         }
 
         public int GetWinner()
@@ -946,7 +943,7 @@ namespace Torbevik.GameLogic
                 {
                     Tile drawTile = possibleRemainingBag.RandomTile(random);
                     randomDraw.DrawTiles.Add((int) drawTile);
-                    ((FrequencySet) possibleRemainingBag).Remove((int) drawTile);
+                    possibleRemainingBag.Remove((int) drawTile);
                 }
             }
             return randomDraw;
@@ -986,7 +983,7 @@ namespace Torbevik.GameLogic
         /// returns true once it reaches (x,y) with the prefix in the tree, false if a letter is
         /// missing.
         /// </summary>
-        private bool ValidateSecondaryWord1(int dx, int dy, int x, int y, ref Node node)
+        private bool ValidateSecondaryWordBefore(int dx, int dy, int x, int y, ref Node node)
         {
             int xt = x;
             int yt = y;
@@ -1016,7 +1013,7 @@ namespace Torbevik.GameLogic
         /// Moves node forward through the tiles after (x,y). It returns true only if the whole run
         /// ends on a complete word, and false if the path leaves the tree.
         /// </summary>
-        private bool ValidateSecondaryWord2(int dx, int dy, int x, int y, ref Node node)
+        private bool ValidateSecondaryWordAfter(int dx, int dy, int x, int y, ref Node node)
         {
             Tile tile;
             do
@@ -1072,11 +1069,11 @@ namespace Torbevik.GameLogic
             // each line, so every square is visited once.
             int xs = 0;
             int ys = 0;
-            for (int a = 0; a < Rules.BoardSize; a++)
+            for (int row = 0; row < Rules.BoardSize; row++)
             {
                 int xOuter = xs;
                 int yOuter = ys;
-                for (int ap = 0; ap < Rules.BoardSize; ap++)
+                for (int column = 0; column < Rules.BoardSize; column++)
                 {
                     Tile tile = board.GetTile(xOuter, yOuter);
                     SecondaryWordData secondaryWordData = new SecondaryWordData();
@@ -1095,7 +1092,7 @@ namespace Torbevik.GameLogic
                             // This walks the dictionary through the tiles before the square; if
                             // that prefix is not in the tree, no letter can go here and
                             // numberThatScore stays 0.
-                            if (ValidateSecondaryWord1(dx, dy, xOuter, yOuter, ref node) == true)
+                            if (ValidateSecondaryWordBefore(dx, dy, xOuter, yOuter, ref node) == true)
                             {
                                 // for each possible letter (i.e. those that we have or we have a blank)
                              
@@ -1104,7 +1101,7 @@ namespace Torbevik.GameLogic
                                     // Letter indices 0 to 25 are tried when the rack holds that
                                     // letter or holds a blank (index 26), which can stand for any
                                     // letter.
-                                    if (playerTiles.Frequency(iPossibleTile) > 0 || playerTiles.Frequency(26) > 0)
+                                    if (playerTiles.Frequency(iPossibleTile) > 0 || playerTiles.Frequency((int)Tile.Blank) > 0)
                                     {
                                         if (node.HuntLetter(iPossibleTile) == true)
                                         {
@@ -1124,11 +1121,11 @@ namespace Torbevik.GameLogic
                                             }
                                             else
                                             {
-                                                // The node is cloned because ValidateSecondaryWord2
+                                                // The node is cloned because ValidateSecondaryWordAfter
                                                 // advances it by ref, and the next letter must start
                                                 // from the same prefix.
-                                                Node node1 = (Node)node.Clone();
-                                                if (ValidateSecondaryWord2(dx, dy, xOuter, yOuter, ref node1))
+                                                Node nodeAfter = (Node)node.Clone();
+                                                if (ValidateSecondaryWordAfter(dx, dy, xOuter, yOuter, ref nodeAfter))
                                                 {
                                                     int score = ScoreSecondaryWord(dx, dy, xOuter, yOuter);
                                                     secondaryWordData.scorePlusOne[iPossibleTile] = score + 1;
@@ -1307,35 +1304,35 @@ namespace Torbevik.GameLogic
                     // a letter (i.e. b;;ly and bl_ _ly would be totally different sets of words if there is a blank
                     // on the board that someone is forcing out there!
 
-                    int numberOfLetters;
+                    int numberOfOptions;
                     // A blank on the rack doubles the branching: option 0 plays the real letter
                     // from the rack, option 1 plays the blank as that letter. With no blank only
                     // option 0 is tried.
-                    if (buildingMove.boardMove.Leave.Frequency(26) == 0)
-                        numberOfLetters = 1;
+                    if (buildingMove.boardMove.Leave.Frequency((int)Tile.Blank) == 0)
+                        numberOfOptions = 1;
                     else
-                        numberOfLetters = 2;
+                        numberOfOptions = 2;
 
 
-                    for (int asciiTile = 0; asciiTile < 26; asciiTile++)
+                    for (int letter = 0; letter < 26; letter++)
                     {
                         // scorePlusOne holds score + 1 so that 0 can mean "this letter does not
                         // make a valid cross word"; a square with no cross word accepts any letter
                         // the dictionary allows.
-                        if ((secondaryWordData.wouldFormWord == false || secondaryWordData.scorePlusOne[asciiTile] > 0) &&
-                             buildingMove.node.HuntLetter(asciiTile) == true)
+                        if ((secondaryWordData.wouldFormWord == false || secondaryWordData.scorePlusOne[letter] > 0) &&
+                             buildingMove.node.HuntLetter(letter) == true)
                         {
-                            for (int blankOption = 0; blankOption < numberOfLetters; blankOption++)
+                            for (int blankOption = 0; blankOption < numberOfOptions; blankOption++)
                             {
                                 // Option 1 is always tried when there are two options, because the
                                 // blank can stand for any letter whether or not that letter is on
                                 // the rack.
-                                if (blankOption == 1 || buildingMove.boardMove.Leave.Frequency(asciiTile) > 0)
+                                if (blankOption == 1 || buildingMove.boardMove.Leave.Frequency(letter) > 0)
                                 {
                                     // Tile code 26 is the blank; its value comes from Rules.Value,
                                     // so the primary and cross scores use the blank's value, not
                                     // the letter's.
-                                    Tile tile = (Tile)((blankOption == 0) ? asciiTile : 26);
+                                    Tile tile = (blankOption == 0) ? (Tile)letter : Tile.Blank;
 
                                     int value = Rules.Value(tile);
 
@@ -1354,14 +1351,14 @@ namespace Torbevik.GameLogic
                                         // 6) = 22.
                                         newBoardMove.secondaryWordScores +=
                                         wordMultiplier *
-                                        (secondaryWordData.scorePlusOne[asciiTile] - 1 + value * letterMultiplier);
+                                        (secondaryWordData.scorePlusOne[letter] - 1 + value * letterMultiplier);
                                     }
 
-                                    ((FrequencySet)newBoardMove.boardMove.Leave).Remove((int)tile);
+                                    newBoardMove.boardMove.Leave.Remove((int)tile);
                                     if (blankOption == 0)
-                                        newBoardMove.buildingWordToPlay.Append(Tiles.TileToAscii((Tile)asciiTile));
+                                        newBoardMove.buildingWordToPlay.Append(Tiles.TileToAscii((Tile)letter));
                                     else
-                                        newBoardMove.buildingWordToPlay.Append(Tiles.TileToAscii(Tiles.BlankVersion((Tile)asciiTile)));
+                                        newBoardMove.buildingWordToPlay.Append(Tiles.TileToAscii(Tiles.BlankVersion((Tile)letter)));
 
                                     // A move is yielded only when it touches the centre or another
                                     // tile, ends on a dictionary word, is followed by an empty or

@@ -22,7 +22,7 @@ namespace Torbevik.GameLogic
                 for (int j = 0; j < Frequency(n); ++j)
                 {
                     // Blanks print as '?' so the string can be read back by AddString.
-                    if (n == 26)
+                    if (n == (int)Tile.Blank)
                     {
                         s.Append('?');
                     }
@@ -37,10 +37,8 @@ namespace Torbevik.GameLogic
 
         public void AddString(string word)
         {
-            char c;
-            foreach (char c2 in word)
+            foreach (char c in word)
             {
-                c = c2;
                 Add((int)Tiles.AsciiToTile(c));
             }
         }
