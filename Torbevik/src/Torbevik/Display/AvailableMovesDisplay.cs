@@ -515,14 +515,14 @@ namespace Torbevik.Display
         private void AddValid(List<GameMove> moves)
         {
             AccessMoveList();
-            moveList.SuspendLayout();
+            moveList.BeginUpdate();
             moveList.ListViewItemSorter = null;
             foreach (BoardMove move in moves)
                 AddMoveToList(move, false);
             sortColumn = 0;
             SortList();
             ListViewColumns.AdjustToFit(moveList, ListViewColumns.SizeMode.ColumnContent);
-            moveList.ResumeLayout();
+            moveList.EndUpdate();
             ReleaseMoveList();
         }
 
@@ -555,8 +555,10 @@ namespace Torbevik.Display
                     remove.Add(item);
                 }
             }
+            moveList.BeginUpdate();
             foreach (ListViewItem removeItem in remove)
                 moveList.Items.Remove(removeItem);
+            moveList.EndUpdate();
         }
 
         private void removeSuggestionsToolStripMenuItem_Click(object sender, EventArgs e)
